@@ -1,0 +1,18 @@
+using UnityEngine;
+using UnityEngine.UI;
+public class ButtonShare : MonoBehaviour {
+
+	// Use this for initialization
+	void Start () {
+        // Needs a Button on this object, and AdsController.Instance must be set by the time it is
+        // clicked.
+        GetComponent<Button>().onClick.AddListener(() => {
+            ShareClick();
+        });
+	}
+
+    void ShareClick()
+    {
+        AdsController.Instance.ShareLink();
+    }
+}

@@ -1,0 +1,20 @@
+using UnityEngine;
+using System.Collections.Generic;
+
+/// <summary>
+/// Small rock; plays a pick sound on tap and a break sound on removal.
+/// </summary>
+public class DaNhoScript : ObstacleScript
+{
+    public override void Remove()
+    {
+        SoundController.Ins.PlayerEffect(Sounds.NoDa);
+        base.Remove();
+    }
+
+    public override void MouseDown(Vector3 pos)
+    {
+        SoundController.Ins.PlayerEffect(Sounds.ChonDa);
+        base.MouseDown(pos);
+    }
+}

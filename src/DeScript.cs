@@ -1,0 +1,14 @@
+using UnityEngine;
+using DG.Tweening;
+
+public class DeScript : AnimalMove
+{
+
+
+    public override void MouseDown(Vector3 pos)
+    {
+        // The sound plays on every press, before base checks whether the animal is new.
+        SoundController.Ins.PlayerEffect(Sounds.ChonDe);
+        base.MouseDown(pos);
+    }
+}

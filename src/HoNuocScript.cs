@@ -1,0 +1,9 @@
+using UnityEngine;
+
+/// <summary>
+/// Pond obstacle, using only the base obstacle behaviour.
+/// </summary>
+public class HoNuocScript : ObstacleScript
+{
+    
+}

@@ -1,0 +1,13 @@
+using UnityEngine;
+using DG.Tweening;
+
+public class LonScript : AnimalMove
+{
+
+    public override void MouseDown(Vector3 pos)
+    {
+        // The sound plays on every press, before base checks whether the animal is new.
+        SoundController.Ins.PlayerEffect(Sounds.ChonLon);
+        base.MouseDown(pos);
+    }
+}
