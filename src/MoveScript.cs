@@ -63,7 +63,7 @@ public class MoveScript : MouseBase
         // lifted to z -200 to draw above everything while being placed.
         if (!IsNew)
         {
-            if (MoveTag == MoveTags.ChuongGa)
+            if (MoveTag == MoveTags.Chuong)
             {
                 transform.parent = ManagerController.Ins.Chuong;
             }
@@ -123,7 +123,7 @@ public class MoveScript : MouseBase
         {
             // The grab offset from MouseDown keeps the object at the same spot under the finger
             // instead of jumping to its pivot.
-            _mousePos = Camera.main.ScreenToWorldPoint(Input.mousePosition) - _deviation;
+            _mousePos = (Vector2)Camera.main.ScreenToWorldPoint(Input.mousePosition) - _deviation;
             TemCell = ManagerController.Ins.PostionToGird(_mousePos);
             _pos.x = ManagerController.TileWidth * TemCell.Coll;
             _pos.y = -ManagerController.TileHeightDiv2 * TemCell.Row;
@@ -191,7 +191,7 @@ public class MoveScript : MouseBase
                 ManagerController.Ins.DiemVang -= Price;
                 ManagerController.Ins.UpdateTopBar();
                 ShopController.Ins.ShowShop();
-                if (MoveTag == MoveTags.ChuongGa)
+                if (MoveTag == MoveTags.Chuong)
                 {
                     transform.parent = ManagerController.Ins.Chuong;
                 }
