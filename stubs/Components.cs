@@ -74,9 +74,11 @@ namespace UnityEngine
         public AudioClip(string name, float length) { this.name = name; this.length = length; }
     }
 
-    public class AudioSource : Behaviour
+    public class AudioSource : MonoBehaviour
     {
         public AudioClip clip;
+        public bool playOnAwake;
+        void OnEnable() { if (playOnAwake) Play(); }
         float _end = -1;
         public bool isPlaying => Time.time < _end;
         public void Play() { _end = Time.time + (clip == null ? 0 : clip.length); Debug.Log("Sound " + (clip == null ? "none" : clip.name)); }
