@@ -149,6 +149,8 @@ public class FarmHost
     {
         var sb = new System.Text.StringBuilder();
         sb.AppendLine("scene: " + Engine.SceneName);
+        var cam = Camera.main;
+        if (cam != null) sb.AppendLine("camera: " + cam.transform.position + " size " + cam.orthographicSize.ToString(CultureInfo.InvariantCulture));
         var m = ManagerController.Ins;
         if (Engine.SceneName == "GameScene" && m != null)
         {

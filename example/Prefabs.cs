@@ -37,13 +37,13 @@ class Prefabs
     Prefabs()
     {
         Tile = Go("Tile");
-        Render(Tile, "tile", 2, 1);
+        Render(Tile, "tile", 1, 0.5f);
         Tile.AddComponent<TileScript>().Trans = Tile.transform;
         Asset("Map/Tile", Tile);
 
         Soil = Go("Soild", tag: "Soild");
-        Body(Soil, "soild", 2, 1);
-        Box(Soil, 2, 1);
+        Body(Soil, "soild", 1, 0.5f);
+        Footprint.Box(Soil, 1);
         var soil = Soil.AddComponent<SoildScript>();
         soil.Price = 50; soil.MoveTag = MoveTags.Chuong; soil.Size = 1; soil.iconSprite = Spr("soild");
         soil.MoveInf = Info("Soild", "Chuong");
@@ -99,7 +99,7 @@ class Prefabs
         Asset("Effect/ThongBao", ThongBao);
 
         SanPhamHoanThanh = Go("SanPhamHoanThanh");
-        Box(SanPhamHoanThanh, 0.8f, 0.8f);
+        Box(SanPhamHoanThanh, 0.4f, 0.4f);
         var done = SanPhamHoanThanh.AddComponent<SanPhamHoanThanh>();
         done.Img = Render(SanPhamHoanThanh, "product");
         Asset("Effect/SanPhamHoanThanh", SanPhamHoanThanh);
@@ -131,21 +131,21 @@ class Prefabs
     void Pen<T>(string name, int price, LuongThucs feed, int feedIndex, string animalPath) where T : Chuong
     {
         var go = Go(name, tag: "Chuong");
-        Body(go, name, 4, 2);
-        Box(go, 4, 2, offsetY: 0.5f);
+        Body(go, name, 2, 1);
+        Footprint.Box(go, 2);
         var pen = go.AddComponent<T>();
         pen.Price = price; pen.MoveTag = MoveTags.Chuong; pen.Size = 2; pen.iconSprite = Spr(name);
         pen.Loai = feed; pen.IndexThucAn = feedIndex; pen.VatNuoiPrefabPath = animalPath; pen.MaxVatNuoi = 3;
         pen.MoveInf = Info(name, "Chuong");
         for (int i = 0; i < 4; i++)
-            pen.ListPos.Add(Go("Pos" + (i + 1), go.transform, -1.2f + 0.8f * i, 0.3f * (i % 2)).AddComponent<PosInfor>());
+            pen.ListPos.Add(Go("Pos" + (i + 1), go.transform, -0.6f + 0.4f * i, 0.1f + 0.2f * (i % 2)).AddComponent<PosInfor>());
         ByName[name] = Asset("Chuong/" + name, go);
     }
 
     void Animal<T>(string name, int id, int price, string pen, int time, LuongThucs product, int xp) where T : AnimalMove
     {
         var go = Go(name, tag: "Animal");
-        Box(go, 1, 1, trigger: true);
+        Box(go, 0.5f, 0.5f, trigger: true);
         var animal = go.AddComponent<T>();
         animal.Sprite = Body(go, name).transform;
         animal.Ani = go.AddComponent<Animator>();
@@ -159,8 +159,8 @@ class Prefabs
     void Machine<T>(string name, int price, int level, params (LuongThucs loai, int time, int xp, (LuongThucs, int)[] needs)[] products) where T : MayScript
     {
         var go = Go(name);
-        Body(go, name, 4, 2);
-        Box(go, 4, 2, offsetY: 0.5f);
+        Body(go, name, 2, 1);
+        Footprint.Box(go, 2);
         var may = go.AddComponent<T>();
         may.Ani = go.AddComponent<Animator>();
         may.Price = price; may.Gia = price; may.Level = level; may.MoveTag = MoveTags.May; may.Size = 2; may.iconSprite = Spr(name);
@@ -178,8 +178,8 @@ class Prefabs
     void Decoration<T>(string name, int price, bool rotate) where T : MoveScript
     {
         var go = Go(name);
-        Body(go, name);
-        Box(go, 2, 1);
+        Body(go, name, 1, 0.5f);
+        Footprint.Box(go, 1);
         var d = go.AddComponent<T>();
         d.Price = price; d.MoveTag = MoveTags.None; d.Size = 1; d.iconSprite = Spr(name);
         d.MoveInf = Info(name, "TrangTri");
@@ -190,8 +190,8 @@ class Prefabs
     void Obstacle<T>(string name, ObstacleTypes type, VatDungs tool, int size, bool removeClip) where T : ObstacleScript
     {
         var go = Go(name, tag: "Obstacle");
-        Body(go, name, 2 * size, size);
-        Box(go, 2 * size, size, offsetY: 0.5f * (size - 1));
+        Body(go, name, size, 0.5f * size);
+        Footprint.Box(go, size);
         var o = go.AddComponent<T>();
         o.ObstacleType = type; o.VatDung = tool; o.Size = size;
         if (removeClip) Anim(go, Clip("Remove", 0.5f, "EndAni"));

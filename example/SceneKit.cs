@@ -103,6 +103,13 @@ static class SceneKit
         return new MoveInfor { Name = name, Path = path, Cell = new Coordinate(row, col), TimeInf = new List<TimeInfor>(), HoanThanh = new List<LuongThucs>() };
     }
 
-    /// <summary>The world position of a grid cell, as MoveScript places it.</summary>
-    public static Vector3 Cell(int row, int col) => new Vector3(2f * col + (row % 2 != 0 ? 1f : 0f), -0.5f * row, 0);
+    /// <summary>The world position of a grid cell, as MoveScript places it (tiles are 1 x 0.5: PostionToGird needs a
+    /// tile 1 unit wide).</summary>
+    public static Vector3 Cell(int row, int col) => new Vector3(col + (row % 2 != 0 ? 0.5f : 0f), -0.25f * row, 0);
+}
+
+static class Footprint
+{
+    /// <summary>A collider inside a size-n footprint's diamond, which rises from its anchor tile.</summary>
+    public static BoxCollider2D Box(GameObject go, int size) => SceneKit.Box(go, 0.6f * size, 0.3f * size, offsetY: 0.25f * (size - 1));
 }

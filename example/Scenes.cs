@@ -37,7 +37,7 @@ static class Scenes
         var P = Prefabs.Get();
         // ManagerController comes first: its Awake and Start run before every other script's.
         var m = Go("ManagerController").AddComponent<ManagerController>();
-        var cam = Camera0(20, -15);
+        var cam = Camera0(16, -12);
         var effect = Go("EffectRigion", cam.transform, 0, 0, 5).transform;
         m.EffectRigion = effect;
         m.Pos1 = Go("Pos1", cam.transform, -7, 4).transform;
@@ -58,8 +58,8 @@ static class Scenes
         m.ItemSanPhamSprite = new List<Sprite> { Spr("TrungGa"), Spr("SuaBo") };
         m.ThucAnSprites = new List<Sprite> { Spr("ThucAnGa"), Spr("ThucAnBo") };
 
-        var map = Go("Map", null, 80, -37.5f, 100, tag: "Map");
-        Box(map, 400, 300);
+        var map = Go("Map", null, 40, -18.75f, 100, tag: "Map");
+        Box(map, 200, 150);
         m.Map = map.AddComponent<MouseScript>();
         m.Render = Go("Render").transform;
         m.MayMoc = Go("MayMoc").transform;
@@ -71,15 +71,15 @@ static class Scenes
             soil.name = "Soild" + (i + 1);
             soil.transform.SetParent(m.Chuong);
             var s = soil.GetComponent<SoildScript>();
-            s.MoveInf = Info("", "Chuong", 24, 8 + i);
+            s.MoveInf = Info("", "Chuong", 48, 14 + i);
             s.IsNew = false;
         }
         m.Obstacle = new List<Transform>();
         var groups = new[]
         {
-            ("Trees", new[] { ("CayTo", 26, 12), ("CayNho", 33, 5), ("GoMuc", 40, 14) }),
-            ("Rocks", new[] { ("DaTo", 28, 15), ("DaNho", 34, 16) }),
-            ("Others", new[] { ("HoNuoc", 44, 6), ("HomThu", 20, 5) }),
+            ("Trees", new[] { ("CayTo", 44, 19), ("CayNho", 40, 9), ("GoMuc", 60, 22) }),
+            ("Rocks", new[] { ("DaTo", 46, 22), ("DaNho", 52, 8) }),
+            ("Others", new[] { ("HoNuoc", 66, 9), ("HomThu", 36, 12) }),
         };
         foreach (var (groupName, items) in groups)
         {
@@ -93,24 +93,24 @@ static class Scenes
                 o.transform.localPosition = Cell(row, col);
             }
         }
-        Building<KhoLuongThucScript>("KhoLuongThuc", 30, 7);
-        Building<KhoThucPhamScript>("KhoVatDung", 30, 13);
-        var stand = Go("VongQuay", null, 11, -19);
+        Building<KhoLuongThucScript>("KhoLuongThuc", 56, 10);
+        Building<KhoThucPhamScript>("KhoVatDung", 56, 20);
+        var stand = Go("VongQuay", null, 23, -8);
         Render(stand, "wheel");
-        Box(stand, 1.5f, 1.5f);
+        Box(stand, 1, 1);
         stand.AddComponent<OpenLoterry>();
         var chest = Go("HomKhoBau");
         Render(chest, "chest");
-        Box(chest, 1, 1);
+        Box(chest, 0.6f, 0.6f);
         m.HomKhoBau = chest.AddComponent<HomKhoBau>();
 
         var markers = Go("MoveMarkers").AddComponent<BoardMoveScript>();
-        for (int i = 0; i < 4; i++) Render(Go("Marker" + (i + 1), markers.transform, -0.6f + 0.4f * i, 1), "marker");
+        for (int i = 0; i < 4; i++) Render(Go("Marker" + (i + 1), markers.transform, -0.3f + 0.2f * i, 0.5f), "marker");
         var time = Go("ThoiGian").AddComponent<ThoiGianScript>();
         time.ThoiGian = Mesh("ThoiGianText", time.transform);
         var sellDecoration = Go("ButtonSellTrangTri", null, 0, 0, -6);
         Render(sellDecoration, "sell");
-        Box(sellDecoration, 0.8f, 0.8f);
+        Box(sellDecoration, 0.5f, 0.5f);
         sellDecoration.AddComponent<SellButtonScript>();
         var levelUp = Go("LevelUpEffect", effect, active: false).AddComponent<LevelUpEffect>();
         levelUp.Particles.Add(Go("Particles", levelUp.transform).AddComponent<ParticleSystem>());
@@ -137,8 +137,8 @@ static class Scenes
     static void Building<T>(string name, int row, int col) where T : MoveScript
     {
         var go = Go(name, null, Cell(row, col).x, Cell(row, col).y);
-        Body(go, name, 4, 2);
-        Box(go, 4, 2, offsetY: 0.5f);
+        Body(go, name, 2, 1);
+        Footprint.Box(go, 2);
         var b = go.AddComponent<T>();
         b.Size = 2; b.MoveTag = MoveTags.None; b.IsNew = false;
         b.MoveInf = Info(name, "Kho", row, col);
@@ -166,23 +166,23 @@ static class Scenes
         var b = go.AddComponent<BoardControl>();
         var contain = Go("Contain", go.transform);
         b.Contain = contain;
-        b.btnSell = Go("ButtonSellBoard", contain.transform, 2.5f, 0.5f);
+        b.btnSell = Go("ButtonSellBoard", contain.transform, 1.5f, 0.2f);
         Render(b.btnSell, "sell");
-        Box(b.btnSell, 0.8f, 0.8f);
+        Box(b.btnSell, 0.4f, 0.4f);
         b.btnSell.AddComponent<SellButton>();
         b.PlusImg = Spr("plus");
 
         b.GieoGiong = Sub(b, contain, "GieoGiong");
         for (int i = 0; i < 3; i++)
         {
-            var seed = Item<GiongCayScript>(b.GieoGiong, "Seed" + (i + 1), -1.5f + 1.5f * i);
+            var seed = Item<GiongCayScript>(b.GieoGiong, "Seed" + (i + 1), -0.8f + 0.8f * i);
             seed.Img = seed.GetComponent<SpriteRenderer>();
             seed.Index = i;
             seed.SLuong = Count(seed.gameObject);
             b.Items.Add(seed);
         }
-        Arrow<ButtonLeftBoardCayTrong>(b.GieoGiong, "SeedLeft", -2.8f).Type = 0;
-        Arrow<ButtonRightBoardCayTrong>(b.GieoGiong, "SeedRight", 2.8f).Type = 0;
+        Arrow<ButtonLeftBoardCayTrong>(b.GieoGiong, "SeedLeft", -1.5f).Type = 0;
+        Arrow<ButtonRightBoardCayTrong>(b.GieoGiong, "SeedRight", 1.5f).Type = 0;
         foreach (var c in Prefabs.CropData) b.Sprites.Add(new SpriteInfor { Img = Spr(c.loai.ToString()), Loai = c.loai });
         b.CayTrongPrefabs = P.Crops.ToList();
 
@@ -198,33 +198,33 @@ static class Scenes
         Item<ThuHoach1Script>(b.ThuHoach, "Sickle", 0);
 
         b.BoardChuong = Sub(b, contain, "BoardChuong");
-        b.ThucAn = Item<ThucAnScript1>(b.BoardChuong, "Feed", -0.8f);
+        b.ThucAn = Item<ThucAnScript1>(b.BoardChuong, "Feed", -0.5f);
         b.ThucAn.Img = b.ThucAn.GetComponent<SpriteRenderer>();
         b.ThucAn.SLuong = Count(b.ThucAn.gameObject);
-        Item<ThuHoach2Script>(b.BoardChuong, "Basket", 0.8f);
+        Item<ThuHoach2Script>(b.BoardChuong, "Basket", 0.5f);
         b.ThucAnSprites = new List<Sprite> { Spr("ThucAnGa"), Spr("ThucAnBo") };
         b.VatDungSprites = Tools.Select(t => Spr(t.ToString())).ToList();
 
         b.BoardMayMoc = Sub(b, contain, "BoardMayMoc");
         for (int i = 0; i < 3; i++)
         {
-            var p = Item<ItemSanXuat>(b.BoardMayMoc, "Product" + (i + 1), -1.5f + 1.5f * i);
+            var p = Item<ItemSanXuat>(b.BoardMayMoc, "Product" + (i + 1), -0.8f + 0.8f * i);
             p.Img = p.GetComponent<SpriteRenderer>();
             b.ItemsMayMoc.Add(p);
         }
-        Arrow<ButtonLeftBoardCayTrong>(b.BoardMayMoc, "ProductLeft", -2.8f).Type = 1;
-        Arrow<ButtonRightBoardCayTrong>(b.BoardMayMoc, "ProductRight", 2.8f).Type = 1;
-        var queue = Go("Queue", b.BoardMayMoc.transform, 0, -1.2f);
+        Arrow<ButtonLeftBoardCayTrong>(b.BoardMayMoc, "ProductLeft", -1.5f).Type = 1;
+        Arrow<ButtonRightBoardCayTrong>(b.BoardMayMoc, "ProductRight", 1.5f).Type = 1;
+        var queue = Go("Queue", b.BoardMayMoc.transform, 0, -0.6f);
         b.SanXuat = queue.AddComponent<SanXuatController>();
         for (int i = 0; i < 4; i++)
         {
-            var slot = Go("Slot" + (i + 1), queue.transform, -2.25f + 1.5f * i, 0).AddComponent<ItemSanXuatController>();
+            var slot = Go("Slot" + (i + 1), queue.transform, -1.2f + 0.8f * i, 0).AddComponent<ItemSanXuatController>();
             slot.Img = Render(slot.gameObject, "slot");
-            slot.Wating = Mesh("SlotText" + (i + 1), slot.transform, 0, -0.5f);
-            slot.KimCuong = Mesh("SlotGems" + (i + 1), slot.transform, 0.5f, 0.4f);
+            slot.Wating = Mesh("SlotText" + (i + 1), slot.transform, 0, -0.3f);
+            slot.KimCuong = Mesh("SlotGems" + (i + 1), slot.transform, 0.25f, 0.2f);
             slot.KimCuong.text = "1";
-            var button = Go((i == 0 ? "ButtonFinishNow" : i == 1 ? "ButtonFinish2" : "ButtonExtend") + (i > 1 ? (i + 1).ToString() : ""), slot.transform, 0.5f, 0.4f, -0.1f);
-            Box(button, 0.5f, 0.5f);
+            var button = Go((i == 0 ? "ButtonFinishNow" : i == 1 ? "ButtonFinish2" : "ButtonExtend") + (i > 1 ? (i + 1).ToString() : ""), slot.transform, 0.25f, 0.2f, -0.1f);
+            Box(button, 0.25f, 0.25f);
             if (i < 2) button.AddComponent<ButtonKimCuong>().parentBoard = go;
             else button.AddComponent<ButtonKimCuong1>().parentBoard = go;
             slot.BtKimCuong = button;
@@ -233,16 +233,16 @@ static class Scenes
         var follow = Go("Ingredients", b.BoardMayMoc.transform);
         b.BoardFollow = follow.AddComponent<InforSanXuatFollow>();
         b.BoardFollow.View = Mesh("IngredientsText", follow.transform);
-        for (int i = 0; i < 3; i++) b.BoardFollow.Items.Add(Render(Go("Ingredient" + (i + 1), follow.transform, -0.5f, 0.5f - 0.5f * i), "ingredient"));
+        for (int i = 0; i < 3; i++) b.BoardFollow.Items.Add(Render(Go("Ingredient" + (i + 1), follow.transform, -0.3f, 0.3f - 0.3f * i), "ingredient"));
     }
 
     static GameObject Sub(BoardControl b, GameObject contain, string name) => Go(name, contain.transform, active: false, tag: "Board");
 
     static T Item<T>(GameObject board, string name, float x) where T : ItemBoard
     {
-        var go = Go(name, board.transform, x, 1);
-        Render(go, name);
-        Box(go, 1, 1, trigger: true);
+        var go = Go(name, board.transform, x, 0.8f);
+        Render(go, name, 0.5f, 0.5f);
+        Box(go, 0.5f, 0.5f, trigger: true);
         return go.AddComponent<T>();
     }
 
@@ -255,9 +255,9 @@ static class Scenes
 
     static T Arrow<T>(GameObject board, string name, float x) where T : BaseMouse
     {
-        var go = Go(name, board.transform, x, 1);
-        Render(go, name);
-        Box(go, 0.6f, 0.6f);
+        var go = Go(name, board.transform, x, 0.8f);
+        Render(go, name, 0.3f, 0.3f);
+        Box(go, 0.3f, 0.3f);
         return go.AddComponent<T>();
     }
 
@@ -290,9 +290,9 @@ static class Scenes
         Btn("ButtonKhoLuongThuc", canvas, food.Show);
         Btn("ButtonKhoVatDung", canvas, tools.Show);
 
-        var building = Go("BangDonHang", null, Cell(36, 10).x, Cell(36, 10).y);
-        Body(building, "BangDonHang", 6, 3);
-        Box(building, 6, 3, offsetY: 1);
+        var building = Go("BangDonHang", null, Cell(64, 15).x, Cell(64, 15).y);
+        Body(building, "BangDonHang", 3, 1.5f);
+        Footprint.Box(building, 3);
         var orders = building.AddComponent<BoardOrderScript>();
         orders.Size = 3;
         orders.OrderOn = Spr("OrderOn");
