@@ -70,7 +70,7 @@ public class SoildScript : MoveScript {
                 }
                 else
                 {
-                    ManagerController.Ins.UIThongBao.ThongBao("Wait until level" + CayTrong.Level);
+                    ManagerController.Ins.UIThongBao.ThongBao("Wait until level " + CayTrong.Level);
                     ObjectPoolExtensions.Recycle<CayTrongScript>(CayTrong);
 					CayTrong = null;
                     return false;
