@@ -138,7 +138,7 @@ class Prefabs
         pen.Loai = feed; pen.IndexThucAn = feedIndex; pen.VatNuoiPrefabPath = animalPath; pen.MaxVatNuoi = 3;
         pen.MoveInf = Info(name, "Chuong");
         for (int i = 0; i < 4; i++)
-            pen.ListPos.Add(Go("Pos" + (i + 1), go.transform, -0.6f + 0.4f * i, 0.1f + 0.2f * (i % 2)).AddComponent<PosInfor>());
+            pen.ListPos.Add(Go("Pos" + (i + 1), go.transform, -0.6f + 0.4f * i, 0.1f + 0.2f * (i % 2), -0.01f).AddComponent<PosInfor>());
         ByName[name] = Asset("Chuong/" + name, go);
     }
 

@@ -397,6 +397,9 @@ public class AnimalMove : MouseBase
                 State = 1;
                 MoveInf.TimeInf[0].State = State;
                 MoveInf.TimeInf[0].Time = MoveInf.TimeInf[0].MaxTime;
+                // The countdown stopped itself at 0, so feeding starts it again.
+                CancelInvoke("TimeTick");
+                InvokeRepeating("TimeTick", 0.01f, 1f);
                 SetPos();
             }
             else

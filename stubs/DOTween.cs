@@ -1,5 +1,6 @@
 // Stand-in for DOTween (DG.Tweening): DOScale, DOMove and DOLocalMove from the current value to the target over the
-// duration in scene time, with an ease, then OnStepComplete and OnComplete. Tweens advance from a hidden script's
+// duration in scene time, with an ease, then OnStepComplete and OnComplete. As in DOTween, the start value is read when
+// the tween starts, on its first update. Tweens advance from a hidden script's
 // Update, as the library's own runtime does; a tween whose target is destroyed stops.
 using System;
 using System.Collections.Generic;
@@ -16,6 +17,7 @@ namespace DG.Tweening
         internal UnityEngine.Object target;
         internal float duration, elapsed;
         internal Ease ease = Ease.OutQuad;
+        internal Func<Action<float>> start;
         internal Action<float> apply;
         internal TweenCallback onComplete, onStepComplete;
 
@@ -40,7 +42,7 @@ namespace DG.Tweening
         internal static DOTweenComponent instance;
         internal readonly List<Tween> tweens = new List<Tween>();
 
-        internal static Tweener Add(Transform target, float duration, Action<float> apply)
+        internal static Tweener Add(Transform target, float duration, Func<Action<float>> start)
         {
             if (instance == null)
             {
@@ -48,7 +50,7 @@ namespace DG.Tweening
                 DontDestroyOnLoad(go);
                 instance = go.AddComponent<DOTweenComponent>();
             }
-            var t = new Tweener { target = target, duration = duration, apply = apply };
+            var t = new Tweener { target = target, duration = duration, start = start };
             instance.tweens.Add(t);
             return t;
         }
@@ -58,6 +60,7 @@ namespace DG.Tweening
             foreach (var t in tweens.ToArray())
             {
                 if (t.target == null) { tweens.Remove(t); continue; }
+                if (t.apply == null) t.apply = t.start();
                 t.elapsed += Time.deltaTime;
                 float p = t.duration <= 0 ? 1 : Math.Min(1, t.elapsed / t.duration);
                 t.apply(Tween.Evaluate(t.ease, p));
@@ -74,20 +77,17 @@ namespace DG.Tweening
         static Vector3 Lerp(Vector3 a, Vector3 b, float t) => a + (b - a) * t;
         public static Tweener DOScale(this Transform target, Vector3 endValue, float duration)
         {
-            var from = target.localScale;
-            return DOTweenComponent.Add(target, duration, p => target.localScale = Lerp(from, endValue, p));
+            return DOTweenComponent.Add(target, duration, () => { var from = target.localScale; return p => target.localScale = Lerp(from, endValue, p); });
         }
         public static Tweener DOScale(this Transform target, float endValue, float duration) =>
             DOScale(target, new Vector3(endValue, endValue, endValue), duration);
         public static Tweener DOMove(this Transform target, Vector3 endValue, float duration)
         {
-            var from = target.position;
-            return DOTweenComponent.Add(target, duration, p => target.position = Lerp(from, endValue, p));
+            return DOTweenComponent.Add(target, duration, () => { var from = target.position; return p => target.position = Lerp(from, endValue, p); });
         }
         public static Tweener DOLocalMove(this Transform target, Vector3 endValue, float duration)
         {
-            var from = target.localPosition;
-            return DOTweenComponent.Add(target, duration, p => target.localPosition = Lerp(from, endValue, p));
+            return DOTweenComponent.Add(target, duration, () => { var from = target.localPosition; return p => target.localPosition = Lerp(from, endValue, p); });
         }
     }
 
