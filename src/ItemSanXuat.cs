@@ -70,7 +70,7 @@ public class ItemSanXuat : ItemBoard
                     // otherwise "Full" is shown.
                     if (may.MoveInf.NumOfItem > may.MoveInf.TimeInf.Count)
                     {
-                        may.MoveInf.TimeInf.Add(new TimeInfor { Time = may.SanPham[0].ThoiGian, MaxTime = may.SanPham[0].ThoiGian, Id = Loai });
+                        may.MoveInf.TimeInf.Add(new TimeInfor { Time = sanPham.ThoiGian, MaxTime = sanPham.ThoiGian, Id = Loai });
                         BoardControl.Ins.UpdateSanXuatBoard(may);
                     }
                     else
