@@ -29,10 +29,12 @@ public sealed class Play : IDisposable
 
     public string Show() => _host.Show();
 
-    /// <summary>Quits and starts the game again on the same save folder.</summary>
-    public Play Restart()
+    /// <summary>Quits and starts the game again on the same save folder; between the two, away() may set saved dates
+    /// back, as the passing of time would.</summary>
+    public Play Restart(Action away = null)
     {
         _host.Execute("quit");
+        away?.Invoke();
         return Started(Save);
     }
 
