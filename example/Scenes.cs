@@ -341,8 +341,18 @@ static class Scenes
         foreach (var (path, items) in tabs)
         {
             var panel = Ui("Shop" + path, scroll.transform, active: first);
-            if (path == "TrangTri") Table(panel.AddComponent<TrangTriShopScript1>(), path, items, P);
-            else Table(panel.AddComponent<TrangTriShopScript>(), path, items, P);
+            var prefabs = items.Select(n => P.ByName[n]).ToList();
+            var sprites = items.Select(n => Spr(n)).ToList();
+            if (path == "TrangTri")
+            {
+                var table = panel.AddComponent<TrangTriShopScript1>();
+                table.Path = path; table.ItemsPrefab = prefabs; table.Sprites = sprites;
+            }
+            else
+            {
+                var table = panel.AddComponent<TrangTriShopScript>();
+                table.Path = path; table.ItemsPrefab = prefabs; table.Sprites = sprites;
+            }
             foreach (var name in items)
             {
                 var go = Ui("Buy" + name, panel.transform);
@@ -370,14 +380,6 @@ static class Scenes
             go.AddComponent<Button>().onClick.AddListener(item.OnClick);
         }
         Tab(shopGo.transform, "VatDung", toolPanel, null);
-    }
-
-    static void Table(MonoBehaviour script, string path, string[] items, Prefabs P)
-    {
-        dynamic t = script;
-        t.Path = path;
-        t.ItemsPrefab = items.Select(n => P.ByName[n]).ToList();
-        t.Sprites = items.Select(n => Spr(n)).ToList();
     }
 
     static void Tab(Transform shop, string path, GameObject panel, ShopController first)

@@ -130,7 +130,6 @@ namespace UnityEngine
             if (clip != null) Enter(clip);
         }
         public void SetInteger(string name, int value) => _ints[name] = value;
-        public int GetInteger(string name) => _ints.TryGetValue(name, out var v) ? v : 0;
 
         void Update()
         {

@@ -61,7 +61,6 @@ namespace UnityEngine
             Engine.Register(this);
             foreach (var t in types) if (!typeof(Transform).IsAssignableFrom(t)) AddComponent(t);
         }
-        public GameObject() : this("New Game Object") { }
         public GameObject gameObject => this;
 
         public bool activeInHierarchy => !destroyed && activeSelf && (transform.parent == null || transform.parent.gameObject.activeInHierarchy);
@@ -205,7 +204,6 @@ namespace UnityEngine
             get => _enabled;
             set { if (_enabled == value) return; _enabled = value; if (this is MonoBehaviour mb) Engine.RefreshEnabled(mb); }
         }
-        public bool isActiveAndEnabled => _enabled && gameObject.activeInHierarchy;
     }
 
     public class MonoBehaviour : Behaviour
@@ -216,6 +214,5 @@ namespace UnityEngine
         public void InvokeRepeating(string methodName, float time, float repeatRate) => Engine.AddInvoke(this, methodName, time, repeatRate);
         public void CancelInvoke() => Engine.CancelInvoke(this, null);
         public void CancelInvoke(string methodName) => Engine.CancelInvoke(this, methodName);
-        public void SendMessage(string methodName) => Engine.SendMessage(gameObject, methodName);
     }
 }
