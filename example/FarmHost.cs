@@ -64,15 +64,12 @@ public class FarmHost
 
     void Frame(Action input)
     {
-        Input.mouseDown = Input.mouseUp = false;
-        Input.mouseHeld = false;
+        Input.mouseDown = Input.mouseUp = Input.mouseHeld = false;
         Input.keyDown = KeyCode.None;
         Input.scrollWheel = 0;
         Input.mousePosition = _pointer;
         input?.Invoke();
-        Input.mousePosition = _pointer;
         Engine.Frame(FrameTime);
-        Input.mouseDown = Input.mouseUp = Input.mouseHeld = false;
     }
 
     void Frames(float seconds, Action input)

@@ -42,16 +42,21 @@ public class MachineTests
     [Fact]
     public void FinishedProductsAppearOnTheMachineAndAreCollectedByThree()
     {
-        var play = Machines().Run("drag Product1 MayTronThucAn", "wait 0.1", "drag Product1 MayTronThucAn", "wait 21");
+        var play = Machines();
+        Stock(LuongThucs.Ngo).SoLuong = 1;
+        play.Run("drag Product1 MayTronThucAn", "wait 0.1", "drag Product2 MayTronThucAn", "wait 21");
         var mill = FarmHost.Find("MayTronThucAn").GetComponent<MayScript>();
         Assert.NotNull(FarmHost.Find("SanPhamHoanThanh"));
         Assert.Single(mill.MoveInf.TimeInf);
-        Assert.InRange(mill.MoveInf.TimeInf[0].Time, 19, 20);
+        Assert.InRange(mill.MoveInf.TimeInf[0].Time, 29, 30);
         play.Run("tap SanPhamHoanThanh", "wait 0.1");
         Assert.Equal(3, Stock(LuongThucs.ThucAnGa).SoLuong);
         Assert.Null(FarmHost.Find("SanPhamHoanThanh"));
         play.Run("tap MayTronThucAn", "wait 0.3", "tap ButtonFinishNow", "wait 0.1");
         Assert.Empty(mill.MoveInf.TimeInf);
+        play.Run("tap SanPhamHoanThanh", "wait 0.1");
+        Assert.Equal(3, Stock(LuongThucs.ThucAnBo).SoLuong);
+        play.Run("tap MayTronThucAn", "wait 0.3", "drag Product1 MayTronThucAn", "wait 0.1", "tap ButtonFinishNow", "wait 0.1");
         Assert.NotNull(FarmHost.Find("SanPhamHoanThanh"));
         play.Run("tap ButtonExtend3", "wait 1.1");
         Assert.Equal(3, mill.MoveInf.NumOfItem);
@@ -60,5 +65,6 @@ public class MachineTests
         play.Run("tap SanPhamHoanThanh", "wait 0.1");
         Assert.Contains("message: Full Store", play.Show());
         Assert.Equal(3, Stock(LuongThucs.ThucAnGa).SoLuong);
+        Assert.NotNull(FarmHost.Find("SanPhamHoanThanh"));
     }
 }

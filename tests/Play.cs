@@ -5,7 +5,7 @@ using Xunit;
 
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
 
-public sealed class Play : IDisposable
+public sealed class Play
 {
     public readonly string Save;
     public readonly StringWriter Out = new StringWriter();
@@ -38,5 +38,4 @@ public sealed class Play : IDisposable
         return Started(Save);
     }
 
-    public void Dispose() { }
 }
