@@ -77,4 +77,18 @@ public class AnimalTests
         Assert.Contains("message: Full Store", play.Show());
         Assert.Equal(2, cow.State);
     }
+
+    [Fact]
+    public void ProductMarkerReplacesOnlyItsOwnAnimalsMarker()
+    {
+        Farm();
+        var first = FarmHost.Find("Ga").GetComponent<AnimalMove>();
+        var second = FarmHost.Find("Ga#2").GetComponent<AnimalMove>();
+        var othersMarker = second.ItemSanPham;
+        first.ShowItemSanPham();
+        Assert.Single(System.Linq.Enumerable.Where(Engine.Objects, o => o.activeInHierarchy && o.GetComponent<ItemSanPhamScript>() != null && o.transform.parent == first.transform));
+        Assert.Equal(ManagerController.Ins.ItemSanPhamSprite[0], first.ItemSanPham.Item.sprite);
+        Assert.True(othersMarker.gameObject.activeInHierarchy);
+        Assert.Equal(second.transform, othersMarker.transform.parent);
+    }
 }
