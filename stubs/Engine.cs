@@ -64,8 +64,6 @@ namespace UnityEngine
             mb.enabledState = want;
             Call(mb, want ? "OnEnable" : "OnDisable");
         }
-        internal static void Awaken(MonoBehaviour mb) => Sync(mb);
-        internal static void RefreshEnabled(MonoBehaviour mb) => Sync(mb);
         internal static void RefreshActive(GameObject root)
         {
             foreach (var go in Tree(root).ToArray())

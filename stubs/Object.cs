@@ -34,12 +34,7 @@ namespace UnityEngine
             var go = obj as GameObject ?? (obj as Component)?.gameObject;
             if (go != null) go.transform.root.gameObject.keepOnLoad = true;
         }
-        public static T Instantiate<T>(T original) where T : Object
-        {
-            if (original is GameObject go) return (T)(Object)Cloner.Instantiate(go);
-            var comp = (Component)(Object)original;
-            return (T)(Object)Cloner.Instantiate(comp.gameObject).GetComponent(comp.GetType());
-        }
+        public static T Instantiate<T>(T original) where T : GameObject => (T)Cloner.Instantiate(original);
     }
 
     public class ScriptableObject : Object { }
@@ -59,7 +54,6 @@ namespace UnityEngine
             transform.gameObject = this;
             components.Add(transform);
             Engine.Register(this);
-            foreach (var t in types) if (!typeof(Transform).IsAssignableFrom(t)) AddComponent(t);
         }
         public GameObject gameObject => this;
 
@@ -78,7 +72,7 @@ namespace UnityEngine
             var c = (Component)Activator.CreateInstance(type);
             Cloner.FillDefaults(c);
             Attach(c);
-            if (c is MonoBehaviour mb) Engine.Awaken(mb);
+            if (c is MonoBehaviour mb) Engine.Sync(mb);
             return c;
         }
         internal void Attach(Component c)
@@ -112,7 +106,7 @@ namespace UnityEngine
     {
         public GameObject gameObject { get; internal set; }
         public Transform transform => gameObject.transform;
-        public string tag { get => gameObject.tag; set => gameObject.tag = value; }
+        public string tag => gameObject.tag;
         public override string name { get => gameObject.name; set => gameObject.name = value; }
         public T GetComponent<T>() => gameObject.GetComponent<T>();
         public Component GetComponent(Type type) => gameObject.GetComponent(type);
@@ -198,12 +192,7 @@ namespace UnityEngine
 
     public class Behaviour : Component
     {
-        [SerializeField] bool _enabled = true;
-        public bool enabled
-        {
-            get => _enabled;
-            set { if (_enabled == value) return; _enabled = value; if (this is MonoBehaviour mb) Engine.RefreshEnabled(mb); }
-        }
+        public bool enabled = true;
     }
 
     public class MonoBehaviour : Behaviour

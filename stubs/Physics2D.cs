@@ -34,7 +34,6 @@ namespace UnityEngine
     public struct RaycastHit2D
     {
         public Collider2D collider;
-        public Transform transform => collider == null ? null : collider.transform;
     }
 
     public static class Physics2D
