@@ -136,5 +136,8 @@ public class MapAndShopTests
         play.Run("tap HangRao", "tap ButtonSellTrangTri", "click ButtonSell", "wait 0.1");
         Assert.Contains("gold 2790", play.Show());
         Assert.Null(FarmHost.Find("HangRao"));
+        play.Run("tap Soild1", "wait 0.3", "tap ButtonSellBoard", "click ButtonSell", "wait 0.1");
+        Assert.Contains("gold 2815", play.Show());
+        Assert.Null(FarmHost.Find("Soild1"));
     }
 }
