@@ -74,20 +74,19 @@ namespace DG.Tweening
 
     public static class ShortcutExtensions
     {
-        static Vector3 Lerp(Vector3 a, Vector3 b, float t) => a + (b - a) * t;
         public static Tweener DOScale(this Transform target, Vector3 endValue, float duration)
         {
-            return DOTweenComponent.Add(target, duration, () => { var from = target.localScale; return p => target.localScale = Lerp(from, endValue, p); });
+            return DOTweenComponent.Add(target, duration, () => { var from = target.localScale; return p => target.localScale = Vector3.Lerp(from, endValue, p); });
         }
         public static Tweener DOScale(this Transform target, float endValue, float duration) =>
             DOScale(target, new Vector3(endValue, endValue, endValue), duration);
         public static Tweener DOMove(this Transform target, Vector3 endValue, float duration)
         {
-            return DOTweenComponent.Add(target, duration, () => { var from = target.position; return p => target.position = Lerp(from, endValue, p); });
+            return DOTweenComponent.Add(target, duration, () => { var from = target.position; return p => target.position = Vector3.Lerp(from, endValue, p); });
         }
         public static Tweener DOLocalMove(this Transform target, Vector3 endValue, float duration)
         {
-            return DOTweenComponent.Add(target, duration, () => { var from = target.localPosition; return p => target.localPosition = Lerp(from, endValue, p); });
+            return DOTweenComponent.Add(target, duration, () => { var from = target.localPosition; return p => target.localPosition = Vector3.Lerp(from, endValue, p); });
         }
     }
 
