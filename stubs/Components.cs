@@ -14,7 +14,7 @@ namespace UnityEngine
 
     public class Renderer : Component
     {
-        public virtual Bounds bounds => new Bounds(transform.position, Vector3.zero);
+        public virtual Bounds bounds => new Bounds(Vector3.zero);
     }
 
     public class SpriteRenderer : Renderer
@@ -27,7 +27,7 @@ namespace UnityEngine
             {
                 var s = transform.lossyScale;
                 var size = sprite == null ? Vector2.zero : sprite.size;
-                return new Bounds(transform.position, new Vector3(Math.Abs(size.x * s.x), Math.Abs(size.y * s.y), 0));
+                return new Bounds(new Vector3(Math.Abs(size.x * s.x), Math.Abs(size.y * s.y), 0));
             }
         }
     }
@@ -87,10 +87,8 @@ namespace UnityEngine
 
     public class ParticleSystem : Component
     {
-        public bool isPlaying;
-        public float time;
-        public void Simulate(float t) { time = t; isPlaying = false; }
-        public void Play() => isPlaying = true;
+        public void Simulate(float t) { }
+        public void Play() { }
     }
 
     /// <summary>A clip the scene gives an Animator: it starts by default when the object is enabled, on Play(Name),
@@ -111,14 +109,12 @@ namespace UnityEngine
         readonly Dictionary<string, int> _ints = new Dictionary<string, int>();
         AnimationClip _playing;
         float _left;
-        public string State { get; private set; } = "";
 
         void OnEnable() { var d = Clips.FirstOrDefault(c => c.Default); if (d != null) Enter(d); }
-        void Enter(AnimationClip clip) { _playing = clip; _left = clip.Length; State = clip.Name; }
+        void Enter(AnimationClip clip) { _playing = clip; _left = clip.Length; }
 
         public void Play(string stateName)
         {
-            State = stateName;
             var clip = Clips.FirstOrDefault(c => c.Name == stateName);
             if (clip != null) Enter(clip); else _playing = null;
         }

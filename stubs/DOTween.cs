@@ -10,7 +10,7 @@ namespace DG.Tweening
 {
     public delegate void TweenCallback();
 
-    public enum Ease { Unset, Linear, OutQuad, OutBack, InQuint, InCubic, InOutSine }
+    public enum Ease { Linear, OutQuad, OutBack, InQuint, InCubic, InOutSine }
 
     public class Tween
     {

@@ -25,7 +25,7 @@ public class AnimalTests
         Assert.Equal(2, Stock(LuongThucs.ThucAnGa).SoLuong);
         Assert.Equal(1, Stock(LuongThucs.ThucAnBo).SoLuong);
         var chicken = FarmHost.Find("Ga").transform;
-        Assert.Contains(coop.ListPos, p => p.transform.localPosition == chicken.localPosition);
+        Assert.Contains(coop.ListPos, p => p.transform.localPosition.Equals(chicken.localPosition));
 
         play.Run("click BuyBo", "wait 0.1", "drag Bo#2 20 -14", "wait 0.1");
         Assert.Contains("ThongBaoText: not valid", play.Show());
