@@ -110,7 +110,7 @@ public class AnimalMove : MouseBase
     public void TimeTick()
     {
         // Counts down one per second. At 0 the repeat is cancelled and the product is shown once;
-        // nothing here restarts the repeat.
+        // feeding (ChoAn) restarts the repeat.
         if (MoveInf.TimeInf[0].Time > 0)
         {
             MoveInf.TimeInf[0].Time--;

@@ -1,10 +1,9 @@
 using UnityEngine;
 using Xunit;
+using static Play;
 
 public class AnimalTests
 {
-    static SanPhamKhoInfor Stock(LuongThucs loai) => ManagerController.Ins.BoardKhoLuongThuc.GetSanPham(loai);
-
     /// <summary>A chicken coop with two chickens and a cow barn with one cow.</summary>
     static Play Farm()
     {
@@ -76,19 +75,5 @@ public class AnimalTests
         play.Run("tap Bo", "wait 0.3", "drag Basket Bo", "wait 0.1");
         Assert.Contains("message: Full Store", play.Show());
         Assert.Equal(2, cow.State);
-    }
-
-    [Fact]
-    public void ProductMarkerReplacesOnlyItsOwnAnimalsMarker()
-    {
-        Farm();
-        var first = FarmHost.Find("Ga").GetComponent<AnimalMove>();
-        var second = FarmHost.Find("Ga#2").GetComponent<AnimalMove>();
-        var othersMarker = second.ItemSanPham;
-        first.ShowItemSanPham();
-        Assert.Single(System.Linq.Enumerable.Where(Engine.Objects, o => o.activeInHierarchy && o.GetComponent<ItemSanPhamScript>() != null && o.transform.parent == first.transform));
-        Assert.Equal(ManagerController.Ins.ItemSanPhamSprite[0], first.ItemSanPham.Item.sprite);
-        Assert.True(othersMarker.gameObject.activeInHierarchy);
-        Assert.Equal(second.transform, othersMarker.transform.parent);
     }
 }

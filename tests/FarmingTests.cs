@@ -1,10 +1,9 @@
 using UnityEngine;
 using Xunit;
+using static Play;
 
 public class FarmingTests
 {
-    static SanPhamKhoInfor Stock(LuongThucs loai) => ManagerController.Ins.BoardKhoLuongThuc.GetSanPham(loai);
-
     [Fact]
     public void SeedBoardPagesAndPlantsEachFieldUnderTheDragWhileStockLasts()
     {

@@ -1,10 +1,9 @@
 using UnityEngine;
 using Xunit;
+using static Play;
 
 public class MachineTests
 {
-    static SanPhamKhoInfor Stock(LuongThucs loai) => ManagerController.Ins.BoardKhoLuongThuc.GetSanPham(loai);
-
     /// <summary>A feed mill and a bakery, with the mill's board open.</summary>
     static Play Machines()
     {

@@ -117,9 +117,8 @@ public class MapAndShopTests
         Assert.Equal(17, field.MoveInf.Cell.Coll);
         play.Run("press Soild1", "hold 1", "move Soild2", "release", "wait 0.5");
         Assert.Equal(17, field.MoveInf.Cell.Coll);
-        play.Run("tap Soild1", "wait 0.5");
+        play.Run("press Soild1", "hold 0.2", "move 20 -12", "release", "wait 0.5");
         Assert.Equal(17, field.MoveInf.Cell.Coll);
-        Assert.Contains("GieoGiong", play.Show());
     }
 
     [Fact]

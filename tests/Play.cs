@@ -29,6 +29,8 @@ public sealed class Play
 
     public string Show() => _host.Show();
 
+    public static SanPhamKhoInfor Stock(LuongThucs loai) => ManagerController.Ins.BoardKhoLuongThuc.GetSanPham(loai);
+
     /// <summary>Quits and starts the game again on the same save folder; between the two, away() may set saved dates
     /// back, as the passing of time would.</summary>
     public Play Restart(Action away = null)

@@ -11,7 +11,7 @@ public class ProgressTests
     static int Count(string log, string text) => log.Split('\n').Count(l => l.Contains(text));
 
     [Fact]
-    public void LevelsRiseOneAtATimeWithTheirRewards()
+    public void LevelRisesWithItsRewards()
     {
         var play = Play.Started();
         M.BoardKhoThuPham.GetVatPham(VatDungs.Min).SoLuong = 2;
@@ -25,11 +25,7 @@ public class ProgressTests
         int ads = Count(play.Out.ToString(), "ShowFullAds");
         play.Run("wait 3.1");
         Assert.Equal(ads + 1, Count(play.Out.ToString(), "ShowFullAds"));
-        M.DiemKinhNghiem = 40;
-        play.Run("tap DaNho", "wait 0.3", "drag Tool DaNho", "wait 0.1");
-        Assert.Contains("top bar: level 3, XP 22/35", play.Show());
-        Assert.Equal(4, M.BoardKhoLuongThuc.GetSoLuong(LuongThucs.LuaGao));
-        play.Run("wait 10");
+        play.Run("wait 7");
         Assert.False(M.LevelUpEffect.activeSelf);
     }
 

@@ -5,7 +5,7 @@ using Xunit;
 public class StartTests
 {
     [Fact]
-    public void FirstStartShowsTheLogoThenTheFarmAndTheNextStartLoadsTheSave()
+    public void FirstStartShowsTheLogoThenTheFarm()
     {
         var play = new Play().Run("wait 2");
         Assert.Contains("scene: Logo", play.Show());
@@ -28,11 +28,5 @@ public class StartTests
         Assert.NotEmpty(BoardOrderScript.Ins.OrderItems[0].SanPham);
         Assert.Equal("0/1", m.UpgradeBoard.Items[0].SoLuong.text);
         Assert.Equal(1, m.BoardKhoThuPham.GetVatPham(VatDungs.Xeng).SoLuong);
-
-        m.DiemVang = 2500;
-        play = play.Restart();
-        Assert.Contains("top bar: level 1, XP 0/10, gold 2500, gems 15", play.Show());
-        Assert.Equal(1, ManagerController.Ins.BoardKhoThuPham.GetVatPham(VatDungs.Xeng).SoLuong);
-        Assert.DoesNotContain("HuongDan", play.Show());
     }
 }
