@@ -84,8 +84,8 @@ public class AnimalMove : MouseBase
         // SaveGame.Second is taken off the saved countdown. With Time 120 and 50 seconds, Time
         // becomes 70 and the saved State is restored. With 200 seconds, the product is ready at
         // once. Equal values take the else branch and leave Time at 0, so the next TimeTick shows
-        // the product.
-        if (SaveGame.Second > MoveInf.TimeInf[0].Time)
+        // the product. An animal that was waiting for food (saved State 0) still waits.
+        if (MoveInf.TimeInf[0].State != 0 && SaveGame.Second > MoveInf.TimeInf[0].Time)
         {
             MoveInf.TimeInf[0].Time = 0;
             if (ItemSanPham == null)
@@ -93,7 +93,7 @@ public class AnimalMove : MouseBase
                 ShowItemSanPham();
             }
         }
-        else
+        else if (MoveInf.TimeInf[0].State != 0)
         {
             MoveInf.TimeInf[0].Time -= (int)SaveGame.Second;
             State = MoveInf.TimeInf[0].State;

@@ -25,9 +25,8 @@ public class GiongCayScript : ItemBoard {
 				SoundController.Ins.PlayerEffect(Sounds.GieoHat);
 				ManagerController.Ins.BoardKhoLuongThuc.SubSanPham(Loai);
 			}
-			// Shows the count as read before planting, so after a successful plant the label is
-			// one higher than storage.
-			SLuong.Text.text = sl.ToString();
+			// Shows the count left after planting.
+			SLuong.Text.text = ManagerController.Ins.BoardKhoLuongThuc.GetSoLuong(Loai).ToString();
 		}
 
 	}

@@ -31,7 +31,7 @@ public class HomKhoBau : BaseMouse {
         // inside the Tiles grid.
         Vector3 pos=ManagerController.Ins.Tiles[UnityEngine.Random.Range(0,ManagerController.NumRow),UnityEngine.Random.Range(0, ManagerController.NumCol)].Trans.position;
         // Z comes from Y, so chests placed lower on screen draw in front.
-        pos.z = -pos.y/100f;
+        pos.z = pos.y/100f;
         transform.position = pos;
     }
 

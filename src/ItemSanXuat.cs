@@ -60,16 +60,15 @@ public class ItemSanXuat : ItemBoard
                 // Ingredients are deducted only after GetIndexLoai confirms every one is in stock.
                 if (GetIndexLoai(sanPham))
                 {
-                    foreach (var nl in sanPham.NguyenLieu)
-                    {
-                        ManagerController.Ins.BoardKhoLuongThuc.GetSanPham(nl.Loai).SoLuong -= nl.SoLuong;
-                    }
-
                     may.Ani.speed = 1;
-                    // A job is added only while the queue holds fewer than NumOfItem entries;
-                    // otherwise "Full" is shown.
+                    // A job is added, and its ingredients taken, only while the queue holds fewer
+                    // than NumOfItem entries; otherwise "Full" is shown.
                     if (may.MoveInf.NumOfItem > may.MoveInf.TimeInf.Count)
                     {
+                        foreach (var nl in sanPham.NguyenLieu)
+                        {
+                            ManagerController.Ins.BoardKhoLuongThuc.GetSanPham(nl.Loai).SoLuong -= nl.SoLuong;
+                        }
                         may.MoveInf.TimeInf.Add(new TimeInfor { Time = sanPham.ThoiGian, MaxTime = sanPham.ThoiGian, Id = Loai });
                         BoardControl.Ins.UpdateSanXuatBoard(may);
                     }

@@ -11,7 +11,7 @@ public class RemoveObstacleScript : ItemBoard {
     {
         if (coll.tag == "Obstacle" && BoardControl.Ins.ObjectFollow != null && BoardControl.Ins.ObjectFollow.gameObject == coll.gameObject)
         {
-            // Each removal adds one item to the store, so a full store blocks removal.
+            // A full store blocks removal.
             if (ManagerController.Ins.BoardKhoThuPham.SoLuongTrongKho >= ManagerController.MaxKhoThucPham)
             {
                 ManagerController.Ins.UIThongBao.ThongBao("Full Store");
@@ -22,9 +22,9 @@ public class RemoveObstacleScript : ItemBoard {
                 if (pham.SoLuong > 0)
                 {
                     coll.gameObject.GetComponent<ObstacleScript>().Remove();
-                    // Uses up one tool and raises the store count by one.
+                    // Uses up one tool and lowers the store count by one.
                     --pham.SoLuong;
-                    ++ManagerController.Ins.BoardKhoThuPham.SoLuongTrongKho;
+                    --ManagerController.Ins.BoardKhoThuPham.SoLuongTrongKho;
                 }
                 else
                 {

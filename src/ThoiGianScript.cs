@@ -36,11 +36,11 @@ public class ThoiGianScript : MonoBehaviour
             transform.position = Obj.transform.position + new Vector3(0, -0.3f, -100);
         }
 
-        // Once the first task time reaches zero the label hides, and OnDisable stops TimeTick.
+        // Once the first task time reaches zero the label hides, and OnDisable stops its own
+        // TimeTick; the watched object's countdown goes on.
         if (Obj.MoveInf.TimeInf[0].Time == 0)
         {
             this.gameObject.SetActive(false);
-            Obj.CancelInvoke();
         }
 
     }

@@ -48,7 +48,9 @@ public class WarningBoard : MonoBehaviour
 
     public void SetWarningVatDung(Sprite img, string content, int numKimCuong, VatDungs loai)
     {
-        // Tool purchases add the current _soLuong, which only SetWarning changes (default 1).
+        // A tool warning offers one tool.
+        _soLuong = 1;
+        Number.text = _soLuong.ToString();
         _check = true;
         _loaiVatDung = loai;
 
@@ -63,8 +65,8 @@ public class WarningBoard : MonoBehaviour
 
     void ButtonKimCuongClick()
     {
-        // The balance must be strictly greater than the price; an equal balance buys nothing.
-        if (ManagerController.Ins.DiemKimCuong > _numKimCuong)
+        // A balance that covers the price buys.
+        if (ManagerController.Ins.DiemKimCuong >= _numKimCuong)
         {
             ManagerController.Ins.DiemKimCuong -= _numKimCuong;
             if (!_check)

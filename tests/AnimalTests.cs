@@ -1,3 +1,6 @@
+using System;
+using System.Globalization;
+using System.Linq;
 using UnityEngine;
 using Xunit;
 using static Play;
@@ -54,6 +57,19 @@ public class AnimalTests
     }
 
     [Fact]
+    public void TimeAwayMovesOnAnEatingAnimalButAHungryOneStillWaits()
+    {
+        var play = Farm();
+        Stock(LuongThucs.ThucAnGa).SoLuong = 1;
+        play.Run("tap Ga", "wait 0.3", "drag Feed Ga", "wait 0.5", "tap Bo", "wait 0.3", "drag Feed Bo", "wait 21");
+        play = play.Restart(() => PlayerPrefs.SetString("TimeSave", DateTime.Now.AddSeconds(-60).ToString(CultureInfo.InvariantCulture)));
+        var chickens = FarmHost.Find("ChuongGa").GetComponent<Chuong>().Animals;
+        Assert.Equal(new[] { 0, 2 }, chickens.Select(a => a.State).OrderBy(s => s));
+        Assert.Equal(2, FarmHost.Find("Bo").GetComponent<AnimalMove>().State);
+        Assert.All(chickens, a => Assert.True(a.ItemSanPham.gameObject.activeInHierarchy));
+    }
+
+    [Fact]
     public void FedAnimalsProduceAgainAndAgainUntilTheStoreIsFull()
     {
         var play = Farm();
@@ -61,7 +77,8 @@ public class AnimalTests
         for (int cycle = 1; cycle <= 2; cycle++)
         {
             Stock(LuongThucs.ThucAnBo).SoLuong = 1;
-            play.Run("tap Bo", "wait 0.3", "drag Feed Bo", "wait 41");
+            play.Run("tap Bo", "wait 0.3", "drag Feed Bo", "wait 0.5", "tap Bo", "wait 41");
+            Assert.DoesNotContain("ThoiGianText", play.Show());
             Assert.Equal(2, cow.State);
             Assert.Equal(ManagerController.Ins.ItemSanPhamSprite[1], cow.ItemSanPham.Item.sprite);
             play.Run("tap Bo", "wait 0.3", "drag Basket Bo", "wait 1.5");

@@ -13,7 +13,9 @@ public class FarmingTests
         Assert.Equal(LuongThucs.Mia, BoardControl.Ins.Items[0].Loai);
         play.Run("tap SeedLeft");
         Assert.Equal(LuongThucs.LuaMi, BoardControl.Ins.Items[0].Loai);
-        play.Run("press Seed1", "move Soild1", "move Soild2", "release", "wait 0.6");
+        play.Run("press Seed1", "move Soild1", "move Soild2");
+        Assert.Contains("Seed1Count: 3", play.Show());
+        play.Run("release", "wait 0.6");
         Assert.Equal(3, Stock(LuongThucs.LuaMi).SoLuong);
         Assert.NotNull(FarmHost.Find("Soild1").GetComponent<SoildScript>().CayTrong);
         Assert.NotNull(FarmHost.Find("Soild2").GetComponent<SoildScript>().CayTrong);

@@ -33,6 +33,7 @@ public class MachineTests
         play.Run("drag Product1 MayTronThucAn", "wait 0.1");
         Assert.Contains("ThongBaoText: Full", play.Show());
         Assert.Equal(2, mill.MoveInf.TimeInf.Count);
+        Assert.Equal(3, Stock(LuongThucs.LuaMi).SoLuong);
         play.Run("wait 1", "tap LoBanhMi", "wait 0.3");
         Assert.Equal(LuongThucs.BanhMi1, BoardControl.Ins.ItemsMayMoc[1].Loai);
         Assert.False(BoardControl.Ins.ItemsMayMoc[2].gameObject.activeSelf);

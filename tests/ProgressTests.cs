@@ -87,7 +87,7 @@ public class ProgressTests
             UnityEngine.Random.InitState(7);
         });
         var chest = FarmHost.Find("HomKhoBau");
-        Assert.NotNull(chest);
+        Assert.Equal(chest.transform.position.y / 100f, chest.transform.position.z, 4);
         int tools = M.BoardKhoThuPham.Sprites.Sum(s => s.SoLuong);
         play.Run("tap HomKhoBau", "wait 0.1");
         Assert.Null(FarmHost.Find("HomKhoBau"));

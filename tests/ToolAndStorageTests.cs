@@ -21,8 +21,10 @@ public class ToolAndStorageTests
         Assert.Null(FarmHost.Find("CayTo"));
         Assert.False(ManagerController.Ins.Tiles[44, 19].Empty);
         Assert.Equal(0, Tool(VatDungs.Cua).SoLuong);
+        int shed = ManagerController.Ins.BoardKhoThuPham.SoLuongTrongKho;
         play.Run("tap DaTo", "wait 0.3", "drag Tool DaTo", "wait 0.1");
         Assert.Null(FarmHost.Find("DaTo"));
+        Assert.Equal(shed - 1, ManagerController.Ins.BoardKhoThuPham.SoLuongTrongKho);
         Assert.Contains("XP 4/10", play.Show());
         Assert.Contains("Sound ChatCayTo", play.Out.ToString());
         Assert.Contains("Sound NoDa", play.Out.ToString());
@@ -52,16 +54,23 @@ public class ToolAndStorageTests
     }
 
     [Fact]
-    public void WarningBoardBuysOnlyWithMoreGemsThanThePriceAndClosesEitherWay()
+    public void WarningBoardOffersOneToolAndBuysWhenTheGemsCoverThePrice()
     {
-        var play = Play.Started().Run("tap CayTo", "wait 0.3", "drag Tool CayTo", "wait 0.5", "click ButtonWarningKimCuong", "wait 0.5");
+        var play = Play.Started().Run("click ButtonShop", "click TabMay", "click BuyMayTronThucAn", "wait 0.1", "drag MayTronThucAn 18 -10", "wait 0.5",
+            "tap MayTronThucAn", "wait 0.3", "drag Product3 MayTronThucAn", "wait 0.5");
+        Assert.Contains("WarningNumber: 2", play.Show());
+        play.Run("click ButtonWarningClose", "wait 0.5", "tap CayTo", "wait 0.3", "drag Tool CayTo", "wait 0.5");
+        Assert.Contains("WarningNumber: 1", play.Show());
+        play.Run("click ButtonWarningKimCuong", "wait 0.5");
         Assert.Equal(1, Tool(VatDungs.Cua).SoLuong);
         Assert.Contains("gems 13", play.Show());
-        Assert.DoesNotContain("WarningBoard", play.Show());
         ManagerController.Ins.DiemKimCuong = 2;
         play.Run("tap DaTo", "wait 0.3", "drag Tool DaTo", "wait 0.5", "click ButtonWarningKimCuong", "wait 0.5");
-        Assert.Equal(0, Tool(VatDungs.Min).SoLuong);
-        Assert.Equal(2, ManagerController.Ins.DiemKimCuong);
+        Assert.Equal(1, Tool(VatDungs.Min).SoLuong);
+        Assert.Equal(0, ManagerController.Ins.DiemKimCuong);
+        Assert.DoesNotContain("WarningBoard", play.Show());
+        play.Run("tap CayNho", "wait 0.3", "drag Tool CayNho", "wait 0.5", "click ButtonWarningKimCuong", "wait 0.5");
+        Assert.Equal(0, Tool(VatDungs.Ruu).SoLuong);
         Assert.DoesNotContain("WarningBoard", play.Show());
     }
 
