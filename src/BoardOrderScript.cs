@@ -185,11 +185,12 @@ public class BoardOrderScript : MouseBase
             m++;
         }
 
-        // m counts the slots filled above; every later slot is hidden.
+        // m counts the slots filled above; every later slot is hidden and leaves OrderItems.
         for (int i = m; i < OrderItems.Count; i++)
         {
             OrderItems[i].gameObject.SetActive(false);
         }
+        OrderItems.RemoveRange(m, OrderItems.Count - m);
     }
 
 
@@ -213,9 +214,12 @@ public class BoardOrderScript : MouseBase
 
     public void Show()
     {
-        // Refreshes the ready markers against current stock, then always selects the first order.
+        // Refreshes the ready markers against current stock, then selects the first order, if any.
         UpdateOrder();
-        SetDonHang(OrderItems[0]);
+        if (OrderItems.Count > 0)
+        {
+            SetDonHang(OrderItems[0]);
+        }
         SoundController.Ins.PlayerEffect(Sounds.SoundBoard);
         ManagerController.Ins.ResetKho();
         OrderBoard.SetActive(true);
@@ -304,7 +308,7 @@ public class BoardOrderScript : MouseBase
 
     /// <summary>
     /// Pays only if the current order is covered. The paid order leaves OrderItems and the new
-    /// first order is selected, so at least one must remain.
+    /// first order, if any, is selected.
     /// </summary>
     public void ButtonBanClicked()
     {
@@ -316,7 +320,11 @@ public class BoardOrderScript : MouseBase
             ManagerController.Ins.UpdateTopBar();
             CurrentOrder.gameObject.SetActive(false);
             OrderItems.Remove(CurrentOrder);
-            SetDonHang(OrderItems[0]);
+            CurrentOrder = null;
+            if (OrderItems.Count > 0)
+            {
+                SetDonHang(OrderItems[0]);
+            }
         }
         else
         {

@@ -155,6 +155,7 @@ public class ManagerController : MonoBehaviour
             if (datetime.Date != DateTime.Now.Date)
             {
                 _solanclick = 0;
+                PlayerPrefs.SetInt("Solanclick", _solanclick);
                 // Only the date part is saved, so any later time on the same day still compares
                 // equal.
                 PlayerPrefs.SetString("SoLanClickDatetime", DateTime.Now.Date.ToLongDateString());
@@ -261,17 +262,21 @@ public class ManagerController : MonoBehaviour
                 move.LoadData(SaveGame.ListMayMoc[i]);
             }
         }
-        if (SaveGame.ListSoilds.Count > 0)
+        // Once the game has saved (TimeSave), the saved fields stand, even when none was saved.
+        if (PlayerPrefs.GetString("TimeSave") != string.Empty)
         {
 
-            // The first two scene children of Chuong take saved soil entries 0 and 1, so at least
-            // two saved entries are needed here. Every other scene child is destroyed.
-            for (int i = 0; i < 2; i++)
+            // The first two scene children of Chuong take, in order, the saved entries of the
+            // starting fields (those with an empty name). Every other scene child, and a starting
+            // field that was sold, is destroyed.
+            int n = 0;
+            for (int i = 0; i < SaveGame.ListSoilds.Count && n < 2; i++)
             {
-                MoveScript move = Chuong.GetChild(i).GetComponent<MoveScript>();
+                if (SaveGame.ListSoilds[i].Name != string.Empty) continue;
+                MoveScript move = Chuong.GetChild(n++).GetComponent<MoveScript>();
                 move.LoadData(SaveGame.ListSoilds[i]);
             }
-            for (int i = 2; i < Chuong.childCount; i++)
+            for (int i = n; i < Chuong.childCount; i++)
             {
                 MoveScript move = Chuong.GetChild(i).GetComponent<MoveScript>();
                 Destroy(move.gameObject);
@@ -303,6 +308,7 @@ public class ManagerController : MonoBehaviour
         if (Input.GetKeyDown(KeyCode.Escape))
         {
             SoundController.Ins.PlayerEffect(Sounds.UIClick);
+            SaveGame.SaveAll();
             Application.LoadLevel("MoreGameScene");
         }
         // In the Windows editor, mouse input is tested with pointer id -1. Elsewhere id 0 is used,

@@ -19,6 +19,7 @@ public class ShopVatPhamScript : MonoBehaviour
             {
                 ManagerController.Ins.BoardKhoThuPham.GetVatPham(Loai).SoLuong++;
                 ManagerController.Ins.DiemVang -= Price;
+                ManagerController.Ins.UpdateTopBar();
                 ManagerController.Ins.ShowUIThongBao("Buy success!");
             }
             else
@@ -30,6 +31,7 @@ public class ShopVatPhamScript : MonoBehaviour
         {
             ManagerController.Ins.BoardKhoThuPham.GetVatPham(Loai).SoLuong++;
             ManagerController.Ins.DiemKimCuong -= Price;
+            ManagerController.Ins.UpdateTopBar();
             ManagerController.Ins.ShowUIThongBao("Buy success!");
         }
         else

@@ -60,10 +60,11 @@ public class MapAndShopTests
     }
 
     [Fact]
-    public void EscapeLeavesForTheCrossPromotionScene()
+    public void EscapeSavesAndLeavesForTheCrossPromotionScene()
     {
-        var play = Play.Started().Run("key Escape");
+        var play = Play.Started().Run("click ButtonShop", "click BuySoild", "wait 0.1", "drag Soild 16 -12", "wait 0.5", "key Escape");
         Assert.Contains("scene: MoreGameScene", play.Show());
+        Assert.Contains("gold 2950", play.Restart().Show());
     }
 
     [Fact]

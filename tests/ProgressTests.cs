@@ -57,6 +57,20 @@ public class ProgressTests
     }
 
     [Fact]
+    public void SoldStartingFieldsStayGoneAndBoughtFieldsComeBackOnce()
+    {
+        string[] sell = { "tap Soild1", "wait 0.3", "tap ButtonSellBoard", "click ButtonSell", "wait 0.1" };
+        var play = Play.Started().Run(sell).Restart();
+        Assert.Equal(1, M.Chuong.childCount);
+        Assert.Equal(15, M.Chuong.GetChild(0).GetComponent<MoveScript>().MoveInf.Cell.Coll);
+        Assert.DoesNotContain("Exception", play.Out.ToString());
+        play = play.Run(sell).Restart();
+        Assert.Equal(0, M.Chuong.childCount);
+        play = play.Run("click ButtonShop", "click BuySoild", "wait 0.1", "drag Soild 16 -12", "wait 0.5").Restart().Restart();
+        Assert.Equal(1, M.Chuong.childCount);
+    }
+
+    [Fact]
     public void DailyGiftComesOnceADayAndMovesToTheNextDay()
     {
         var play = new Play().Run("wait 2.6");
@@ -107,7 +121,7 @@ public class ProgressTests
         play = play.Restart();
         M.AdsClick("");
         Assert.Equal(24, M.DiemKimCuong);
-        play = play.Restart(Yesterday);
+        play = play.Restart(Yesterday).Restart();
         M.AdsClick("");
         Assert.Equal(27, M.DiemKimCuong);
     }

@@ -1,3 +1,4 @@
+using System.Linq;
 using UnityEngine;
 using Xunit;
 
@@ -44,6 +45,7 @@ public class ToolAndStorageTests
         Assert.Equal(2850, ManagerController.Ins.DiemVang);
         Assert.Equal(12, ManagerController.Ins.DiemKimCuong);
         Assert.Contains("message: Buy success!", play.Show());
+        Assert.Contains("gold 2850, gems 12", play.Show());
         ManagerController.Ins.DiemVang = 100;
         play.Run("click BuyCua");
         Assert.Contains("message: You are not enough coin!", play.Show());
@@ -112,5 +114,16 @@ public class ToolAndStorageTests
         ManagerController.Ins.BoardKhoLuongThuc.GetSanPham(LuongThucs.LuaMi).SoLuong = 0;
         play.Run("wait 2", "click Order2", "click ButtonBan");
         Assert.Contains("message: Failed!", play.Show());
+
+        foreach (var product in ManagerController.Ins.BoardKhoLuongThuc.Sprites) product.SoLuong = 99;
+        int drawn = orders.OrderItems.Count(o => o.SanPham.Count > 0);
+        for (int i = 0; i < drawn; i++) play.Run("click ButtonBan");
+        Assert.Empty(orders.OrderItems);
+        play.Run("click ButtonBan");
+        Assert.Contains("message: Failed!", play.Show());
+        play.Run("wait 2", "tap BangDonHang", "wait 0.5");
+        Assert.Contains("OrderBoard", play.Show());
+        Assert.Null(orders.CurrentOrder);
+        Assert.DoesNotContain("Exception", play.Out.ToString());
     }
 }
