@@ -1,5 +1,5 @@
 // The host's command loop: runs the frames at a fixed rate of scene time and turns typed commands into pointer,
-// key and wheel input (see shared/ENGINE.md, "The host").
+// key and wheel input.
 using System;
 using System.Collections.Generic;
 using System.Globalization;

@@ -308,7 +308,7 @@ public class BoardOrderScript : MouseBase
 
     /// <summary>
     /// Pays only if the current order is covered. The paid order leaves OrderItems and the new
-    /// first order, if any, is selected.
+    /// first order, if any, is selected; when none is left, every detail row hides.
     /// </summary>
     public void ButtonBanClicked()
     {
@@ -324,6 +324,10 @@ public class BoardOrderScript : MouseBase
             if (OrderItems.Count > 0)
             {
                 SetDonHang(OrderItems[0]);
+            }
+            else
+            {
+                ChitietOrders.ForEach(c => c.gameObject.SetActive(false));
             }
         }
         else

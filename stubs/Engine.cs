@@ -1,5 +1,5 @@
 // Stand-in for Unity's player loop: the scene's objects, Awake/OnEnable/Start/Update/OnDisable, Invoke, Destroy,
-// scene loading and messages, driven frame by frame by the host (see shared/ENGINE.md, "Lifecycle").
+// scene loading and messages, driven frame by frame by the host.
 using System;
 using System.Collections.Generic;
 using System.IO;

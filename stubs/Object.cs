@@ -1,5 +1,5 @@
 // Stand-in for UnityEngine's object model: Object, GameObject, Component, Transform, RectTransform, Behaviour,
-// MonoBehaviour and ScriptableObject, with the lifecycle that Unity gives them (see shared/ENGINE.md).
+// MonoBehaviour and ScriptableObject, with the lifecycle that Unity gives them.
 using System;
 using System.Collections;
 using System.Collections.Generic;

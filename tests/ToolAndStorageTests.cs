@@ -119,11 +119,13 @@ public class ToolAndStorageTests
         int drawn = orders.OrderItems.Count(o => o.SanPham.Count > 0);
         for (int i = 0; i < drawn; i++) play.Run("click ButtonBan");
         Assert.Empty(orders.OrderItems);
+        Assert.DoesNotContain("Detail", play.Show());
         play.Run("click ButtonBan");
         Assert.Contains("message: Failed!", play.Show());
         play.Run("wait 2", "tap BangDonHang", "wait 0.5");
         Assert.Contains("OrderBoard", play.Show());
         Assert.Null(orders.CurrentOrder);
+        Assert.DoesNotContain("Detail", play.Show());
         Assert.DoesNotContain("Exception", play.Out.ToString());
     }
 }
