@@ -36,12 +36,13 @@ public class AnimalMove : MouseBase
 
     /// <summary>
     /// Runs on every enable, including when a pooled object is reused, so the animal starts over
-    /// waiting for food with a full timer.
+    /// waiting for food with a full timer and holding no slot (CurIndex -1).
     /// </summary>
     void OnEnable()
     {
         State = 0;
         Chuong = null;
+        CurIndex = -1;
         MoveInf.TimeInf[0].Time = MoveInf.TimeInf[0].MaxTime;
     }
 
@@ -159,20 +160,24 @@ public class AnimalMove : MouseBase
             Ani.SetInteger("State", 0);
             GetPos();
 
-            Chuong.ListPos[CurIndex].None = true;
+            Chuong.ListPos[CurIndex].None = false;
         }
     }
 
     public int GetPos()
     {
         // Keeps drawing until it hits a free slot, so at least one ListPos entry must have None
-        // true or this never returns. The current slot is freed only after the draw.
+        // true or this never returns. The current slot, if the animal holds one, is freed only
+        // after the draw.
         int index = Random.Range(0, Chuong.ListPos.Count);
         while (!Chuong.ListPos[index].None)
         {
             index = Random.Range(0, Chuong.ListPos.Count);
         }
-        Chuong.ListPos[CurIndex].None = true;
+        if (CurIndex >= 0)
+        {
+            Chuong.ListPos[CurIndex].None = true;
+        }
         Chuong.ListPos[index].None = false;
         CurIndex = index;
 

@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using System.Linq;
 using UnityEngine;
 using DG.Tweening;
 
@@ -269,14 +270,15 @@ public class BoardOrderScript : MouseBase
     }
 
     /// <summary>
-    /// True when stock covers every product; an order without products counts as covered.
+    /// True when stock covers every product, a product drawn twice counting both amounts; an
+    /// order without products counts as covered.
     /// </summary>
     public bool Check(OrderItem orderItem)
     {
         for (int i = 0; i < orderItem.SanPham.Count; i++)
         {
             SanPhamKhoInfor pham = ManagerController.Ins.BoardKhoLuongThuc.GetSanPham(orderItem.SanPham[i].Loai);
-            if (orderItem.SanPham[i].SoLuong > pham.SoLuong)
+            if (orderItem.SanPham.Where(s => s.Loai == orderItem.SanPham[i].Loai).Sum(s => s.SoLuong) > pham.SoLuong)
                 return false;
         }
 
@@ -307,8 +309,9 @@ public class BoardOrderScript : MouseBase
     }
 
     /// <summary>
-    /// Pays only if the current order is covered. The paid order leaves OrderItems and the new
-    /// first order, if any, is selected; when none is left, every detail row hides.
+    /// Pays only if the current order is covered, and takes its products from stock. The paid
+    /// order leaves OrderItems and the new first order, if any, is selected; when none is left,
+    /// every detail row hides.
     /// </summary>
     public void ButtonBanClicked()
     {
@@ -318,6 +321,10 @@ public class BoardOrderScript : MouseBase
             ManagerController.Ins.DiemVang += CurrentOrder.NumCoin;
             ManagerController.Ins.DiemKinhNghiem += CurrentOrder.NumStar;
             ManagerController.Ins.UpdateTopBar();
+            foreach (var sp in CurrentOrder.SanPham)
+            {
+                ManagerController.Ins.BoardKhoLuongThuc.GetSanPham(sp.Loai).SoLuong -= sp.SoLuong;
+            }
             CurrentOrder.gameObject.SetActive(false);
             OrderItems.Remove(CurrentOrder);
             CurrentOrder = null;

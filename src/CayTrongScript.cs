@@ -75,7 +75,7 @@ public class CayTrongScript : MouseBase
         // Elapsed time at or beyond the remaining time finishes the crop. Otherwise the last
         // sprite whose threshold exceeds the remaining time is shown: with [60, 30, 0] and 45
         // left, Sprites[0].
-        if (SaveGame.Second > MoveInf.TimeInf[0].Time)
+        if (SaveGame.Second >= MoveInf.TimeInf[0].Time)
         {
             MoveInf.TimeInf[0].Time = 0;
             GetComponentInChildren<SpriteRenderer>().sprite = Sprites[Sprites.Count - 1];

@@ -32,6 +32,7 @@ public class InforSanXuatFollow : MonoBehaviour {
 		if (sanXuat == null)
 		{
 			print("NUll");
+			return;
 		}
 		var nguyenLieu = sanXuat.NguyenLieu;
 		int count = 0;

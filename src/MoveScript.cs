@@ -350,7 +350,7 @@ public class MoveScript : MouseBase
         // Tiles are cleared before the saved data is applied so the old footprint is not left
         // marked.
         Reset();
-        if (MoveInf.IsRemoved)
+        if (moveInfor.IsRemoved)
         {
             gameObject.Recycle();
 

@@ -35,8 +35,11 @@ public static class SaveGame
         if (File.Exists (Application.persistentDataPath + "/" + fileName + ".game")) {
             BinaryFormatter formatter = new BinaryFormatter ();
             FileStream file = File.Open (Application.persistentDataPath + "/" + fileName + ".game", FileMode.Open);
-            dataLoad = (List<T>)formatter.Deserialize (file);
-            file.Close ();
+            try {
+                dataLoad = (List<T>)formatter.Deserialize (file);
+            } finally {
+                file.Close ();
+            }
         }
         Debug.Log ("Load completed: " + (dataLoad.Count) + " item");
         return dataLoad;
@@ -226,7 +229,7 @@ public static class SaveGame
     {
         List<int> listSoLuong = Load<int> ("SanPhamKho");
         if (listSoLuong.Count > 0) {
-            for (int i = 0; i < ManagerController.Ins.BoardKhoLuongThuc.Sprites.Count; i++) {
+            for (int i = 0; i < ManagerController.Ins.BoardKhoLuongThuc.Sprites.Count && i < listSoLuong.Count; i++) {
                 ManagerController.Ins.BoardKhoLuongThuc.Sprites [i].SoLuong = listSoLuong [i];
             }
         }
@@ -236,7 +239,7 @@ public static class SaveGame
     {
         List<int> listSoLuong = Load<int> ("VatPhamKho");
         if (listSoLuong.Count > 0) {
-            for (int i = 0; i < ManagerController.Ins.BoardKhoThuPham.Sprites.Count; i++) {
+            for (int i = 0; i < ManagerController.Ins.BoardKhoThuPham.Sprites.Count && i < listSoLuong.Count; i++) {
                 ManagerController.Ins.BoardKhoThuPham.Sprites [i].SoLuong = listSoLuong [i];
             }
         }

@@ -11,7 +11,7 @@ public class ScoreScript : MonoBehaviour
     public void SetNumber (int point)
     {
         string s = point.ToString ("00000");
-        for (int i = 0; i < 2; i++) {
+        for (int i = 0; i < Number.Count; i++) {
             Number [i].sprite = Sprites [Convert.ToInt16 (s [i].ToString ())];
         }
     }

@@ -33,8 +33,6 @@ public class SoundController : MonoBehaviour {
     }
 
 	public void ButtonMusicClick(Image img) {
-		OnSound = !OnSound;
-		img.sprite = OnSound ? MusicOn : MusicOff;
 		OnMusic = !OnMusic;
 		img.sprite = OnMusic ? SoundOn : SoundOff;
 		if (OnMusic) {

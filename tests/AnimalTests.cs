@@ -7,12 +7,13 @@ using static Play;
 
 public class AnimalTests
 {
-    /// <summary>A chicken coop with two chickens and a cow barn with one cow.</summary>
+    /// <summary>A chicken coop with two chickens, the first in slot 0, and a cow barn with one cow.</summary>
     static Play Farm()
     {
-        return Play.Started().Run("click ButtonShop", "click BuyChuongGa", "wait 0.1", "drag ChuongGa 18 -10", "wait 0.5",
-            "click BuyChuongBo", "wait 0.1", "drag ChuongBo 12 -10", "wait 0.5", "click TabVatNuoi",
-            "click BuyGa", "wait 0.1", "drag Ga ChuongGa", "wait 0.5", "click BuyGa", "wait 0.1", "drag Ga#2 ChuongGa", "wait 0.5",
+        var play = Play.Started().Run("click ButtonShop", "click BuyChuongGa", "wait 0.1", "drag ChuongGa 18 -10", "wait 0.5",
+            "click BuyChuongBo", "wait 0.1", "drag ChuongBo 12 -10", "wait 0.5", "click TabVatNuoi", "click BuyGa", "wait 0.1");
+        UnityEngine.Random.InitState(1);
+        return play.Run("drag Ga ChuongGa", "wait 0.5", "click BuyGa", "wait 0.1", "drag Ga#2 ChuongGa", "wait 0.5",
             "click BuyBo", "wait 0.1", "drag Bo ChuongBo", "wait 0.5");
     }
 
@@ -28,6 +29,8 @@ public class AnimalTests
         Assert.Equal(1, Stock(LuongThucs.ThucAnBo).SoLuong);
         var chicken = FarmHost.Find("Ga").transform;
         Assert.Contains(coop.ListPos, p => p.transform.localPosition.Equals(chicken.localPosition));
+        Assert.Equal(0, coop.Animals[0].CurIndex);
+        Assert.All(coop.Animals, a => Assert.False(coop.ListPos[a.CurIndex].None, "each chicken keeps its slot"));
 
         play.Run("click BuyBo", "wait 0.1", "drag Bo#2 20 -14", "wait 0.1");
         Assert.Contains("ThongBaoText: not valid", play.Show());
@@ -50,6 +53,7 @@ public class AnimalTests
         Assert.Equal(0, Stock(LuongThucs.ThucAnBo).SoLuong);
         play.Run("wait 5");
         Assert.InRange(cow.MoveInf.TimeInf[0].Time, 33, 35);
+        Assert.False(cow.Chuong.ListPos[cow.CurIndex].None, "the cow holds the slot it walked to");
         Stock(LuongThucs.ThucAnGa).SoLuong = 0;
         play.Run("tap Ga", "wait 0.3", "drag Feed Ga", "wait 0.5");
         Assert.Contains("WarningBoard", play.Show());

@@ -63,6 +63,7 @@ public class SideScreenTests
         play.Run("click ButtonSetting", "click ButtonMusic");
         Assert.False(sound.BackgroundSource.isPlaying);
         Assert.Equal(sound.SoundOff, FarmHost.Find("ButtonMusic").GetComponent<Image>().sprite);
+        Assert.True(sound.OnSound, "music alone is muted");
         play.Run("click ButtonMusic");
         Assert.True(sound.BackgroundSource.isPlaying);
         play.Run("click ButtonSound");
@@ -125,7 +126,7 @@ public class SideScreenTests
         {
             score = new GameObject("Score").AddComponent<ScoreScript>();
             for (int i = 0; i < 10; i++) score.Sprites.Add(new Sprite(i.ToString(), new Vector2(1, 1)));
-            for (int i = 0; i < 2; i++) score.Number.Add(new GameObject("Digit" + i).AddComponent<SpriteRenderer>());
+            for (int i = 0; i < 5; i++) score.Number.Add(new GameObject("Digit" + i).AddComponent<SpriteRenderer>());
             holder = new GameObject("Images");
             holder.AddComponent<RemoveImage>();
             for (int i = 0; i < 2; i++)
@@ -139,8 +140,7 @@ public class SideScreenTests
         Engine.LoadScene("Parts");
         Engine.Frame(0.05f);
         score.SetNumber(98765);
-        Assert.Equal("9", score.Number[0].sprite.name);
-        Assert.Equal("8", score.Number[1].sprite.name);
+        Assert.Equal("98765", string.Concat(score.Number.Select(n => n.sprite.name)));
         foreach (Transform child in holder.transform)
         {
             Assert.Equal(1, child.childCount);

@@ -1,3 +1,4 @@
+using System.Collections.Generic;
 using System.Linq;
 using UnityEngine;
 using Xunit;
@@ -110,10 +111,17 @@ public class ToolAndStorageTests
         Assert.Contains("message: Successed!", play.Show());
         Assert.Equal(3000 + first.NumCoin, ManagerController.Ins.DiemVang);
         Assert.Equal(first.NumStar, ManagerController.Ins.DiemKinhNghiem);
+        Assert.Equal(5 - first.SanPham[0].SoLuong, Play.Stock(LuongThucs.LuaMi).SoLuong);
         Assert.DoesNotContain(first, orders.OrderItems);
         ManagerController.Ins.BoardKhoLuongThuc.GetSanPham(LuongThucs.LuaMi).SoLuong = 0;
         play.Run("wait 2", "click Order2", "click ButtonBan");
         Assert.Contains("message: Failed!", play.Show());
+        var twice = new SanPhamOrder { Loai = LuongThucs.LuaMi, SoLuong = 2 };
+        orders.CurrentOrder.SanPham = new List<SanPhamOrder> { twice, twice };
+        Play.Stock(LuongThucs.LuaMi).SoLuong = 3;
+        play.Run("wait 2", "click ButtonBan");
+        Assert.Contains("message: Failed!", play.Show());
+        Assert.Equal(3, Play.Stock(LuongThucs.LuaMi).SoLuong);
 
         foreach (var product in ManagerController.Ins.BoardKhoLuongThuc.Sprites) product.SoLuong = 99;
         int drawn = orders.OrderItems.Count(o => o.SanPham.Count > 0);
