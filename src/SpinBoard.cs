@@ -1,67 +1,127 @@
 using UnityEngine;
 using UnityEngine.UI;
-public class ArrowScript : MonoBehaviour {
-	// Use this for initialization
-	void Start () {
-	
-	}
-	
-	// Update is called once per frame
-	void Update () {
-	
-	}
+public class SpinBoard : MonoBehaviour {
+    public Image Khung;
+    public Sprite sp1;
+    public Sprite sp2;
+    public Sprite sp3;
+    public Button FreeSpin;
+    public Button GemSpin;
+    public Text Gems;
+    private float speed;
+    private bool check;
 
-    void OnTriggerStay2D(Collider2D coll)
-    {
-        // CanCheck is raised when the wheel stops; the first "ItemSpin" collider touching the
-        // arrow takes the prize and lowers it, so only one prize is given.
-        if(ManagerController.CanCheck)
-        {
-            if (coll.tag == "ItemSpin")
-            {
-                coll.gameObject.GetComponent<SpinItem>().SetResult();
-                ManagerController.CanCheck = false;
-            }
-        }
-    }
-    void OnTriggerExit2D(Collider2D coll)
-    {
-       
-    }
-}
-public class OpenLoterry : BaseMouse
-{
-    // Use this for initialization
+    public Transform SpinResult;
+   
+   
+
+     bool IsSpin;
+     int numSpin;
     void Start()
     {
-
+        numSpin = PlayerPrefs.GetInt("NumSpin", 0);
+        IsSpin = true;
+       
+        UpdateButton();
+        SpinResult.gameObject.SetActive(false);
     }
 
-    // Update is called once per frame
     void Update()
     {
-
+        // Turns clockwise each frame by speed degrees; Spin lowers speed to zero.
+        gameObject.transform.eulerAngles -= new Vector3(0, 0, speed);
     }
 
-    public override void MouseUp(Vector3 mousePos)
+    private void UpdateButton()
     {
-    }
-
-    public override void MouseDown(Vector3 pos)
-    {
-        // The wheel unlocks at level 10.
-        if(ManagerController.Level>=10)
+        // The first spin is free; after that the price in gems equals the number of spins made so
+        // far.
+        if(numSpin==0)
         {
-            
-               ManagerController.Ins.SpinBoard.SetActive(true);
-
-           
+            FreeSpin.gameObject.SetActive(true);
+            GemSpin.gameObject.SetActive(false);
         }
         else
         {
-            ManagerController.Ins.ShowUIThongBao("Require level 10 to unlock! ");
+            FreeSpin.gameObject.SetActive(false);
+            GemSpin.gameObject.SetActive(true);
+            Gems.text = "" + numSpin;
+        }
+    }
+
+    void Spin()
+    {
+        // Runs every 0.5 seconds; starting at 10 and dropping by 0.5 each time, it stops after 20
+        // steps, about 10 seconds, while the frame alternates between two sprites.
+        if (speed>0f)
+        {
+            speed -= 0.5f;
+            check=!check;
+            if(check)
+            {
+                Khung.sprite = sp2;
+            }
+            else
+            {
+                Khung.sprite = sp3;
+            }
+        }
+        else if(speed<=0f)
+        {
+           
+            IsSpin = true;
+            CancelInvoke("Spin");
+          
+            Khung.sprite = sp1;
+            ManagerController.CanCheck =true;
+            // The count is saved when the spin stops, so each later spin costs one more gem.
+            numSpin = numSpin + 1;
+            PlayerPrefs.SetInt("NumSpin", numSpin);
+            UpdateButton();
+        }
+    }
+
+    public void SpinClick()
+    {
+        if(IsSpin)
+        {
+            IsSpin = false;
+            speed = 10;
+            check=false;
+            InvokeRepeating("Spin", 0f, .5f);
+            
+        }
+
+    }
+    public void GemsSpinClick()
+    {
+        if(IsSpin)
+        {
+            SpinResult.gameObject.SetActive(false);
+            IsSpin = false;
+            // IsSpin is lowered first and raised again if gems run short, so a second click cannot
+            // start another spin.
+            if (ManagerController.Ins.DiemKimCuong >= numSpin)
+            {
+                ManagerController.Ins.DiemKimCuong -= numSpin;
+                ManagerController.Ins.UpdateTopBar();
+                speed = 10;
+                check = false;
+                InvokeRepeating("Spin", 0f, .5f);
+            }
+            else
+            {
+                IsSpin = true;
+                ManagerController.Ins.ShowUIThongBao("You are not enought Gems!");
+            }
         }
        
     }
 
+    public void CloseClick()
+    {
+        // Closing is blocked while the wheel is turning.
+        if (IsSpin)
+        gameObject.transform.parent.gameObject.SetActive(false);
+    }
 }
