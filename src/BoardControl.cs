@@ -33,7 +33,7 @@ public class BoardControl : MonoBehaviour {
 	public GameObject BoardMayMoc;
 	public GameObject btnSell;
 	public Transform ObjectFollow;
-	private Vector3 _vectorZ = new Vector3(0f, 0f, 5f);
+	private Vector3 _followPos = new Vector3(0f, 0f, 5f);
 	void Awake() {
 		Ins = this;
 		Trans = this.transform;
@@ -52,11 +52,11 @@ public class BoardControl : MonoBehaviour {
 		Scale.y = Scale.x;
 		Trans.localScale = Scale;
 		if (ObjectFollow != null){
-			_vectorZ = ObjectFollow.transform.position;
+			_followPos = ObjectFollow.transform.position;
 			}
 		// Depth is pinned to -5 whatever the followed object's z.
-		_vectorZ.z = -5f;
-		transform.position = _vectorZ;
+		_followPos.z = -5f;
+		transform.position = _followPos;
 	}
 	void BoardUpdate1()
 	{
@@ -364,14 +364,14 @@ public class BoardControl : MonoBehaviour {
 		}
 		else if (ChuongChoose != null)
 		{
-			int tmp = 0;
+			int animalsPrice = 0;
 			if (ChuongChoose.Animals.Count > 0)
 			{
 				// Every animal is priced like the first one: 3 animals at 50 plus a 200 pen gives
 				// 350.
-				tmp = ChuongChoose.Animals.Count * ChuongChoose.Animals[0].Price;
+				animalsPrice = ChuongChoose.Animals.Count * ChuongChoose.Animals[0].Price;
 			}
-			SellBoard.Ins.ShowBoard(ChuongChoose.iconSprite, ChuongChoose.Price + tmp, 0);
+			SellBoard.Ins.ShowBoard(ChuongChoose.iconSprite, ChuongChoose.Price + animalsPrice, 0);
 		}
 		else if (DatChoose != null)
 		{

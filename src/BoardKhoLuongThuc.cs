@@ -39,9 +39,9 @@ public class BoardKhoLuongThuc : MonoBehaviour
         int index = 0;
         // Assumes PannelContain holds exactly one KhoItem child per Sprites entry in the same
         // order; an extra child runs past the end of Sprites.
-        foreach (Transform VARIABLE in PannelContain)
+        foreach (Transform child in PannelContain)
         {
-            var item = VARIABLE.GetComponent<KhoItem>();
+            var item = child.GetComponent<KhoItem>();
             item.SoLuong.text = Sprites[index].SoLuong.ToString();
             index++;
         }
@@ -66,9 +66,9 @@ public class BoardKhoLuongThuc : MonoBehaviour
     {
         // Recomputed from scratch each call, so repeated calls never double count.
         SoLuongTrongKho = 0;
-        foreach (var VARIABLE in Sprites)
+        foreach (var sanPham in Sprites)
         {
-            SoLuongTrongKho += VARIABLE.SoLuong;
+            SoLuongTrongKho += sanPham.SoLuong;
         }
         TextKho.text = SoLuongTrongKho + "/" + ManagerController.MaxKhoLuongThuc;
     }

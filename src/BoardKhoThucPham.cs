@@ -36,9 +36,9 @@ public class BoardKhoThucPham : MonoBehaviour
     {
         int index = 0;
         // Child order must match Sprites order, as built in Start.
-        foreach (Transform VARIABLE in PannelContain)
+        foreach (Transform child in PannelContain)
         {
-            var item = VARIABLE.GetComponent<KhoItem>();
+            var item = child.GetComponent<KhoItem>();
             item.SoLuong.text = Sprites[index].SoLuong.ToString();
             index++;
         }
@@ -61,9 +61,9 @@ public class BoardKhoThucPham : MonoBehaviour
     public void TinhSoLuongTrongKho()
     {
         SoLuongTrongKho = 0;
-        foreach (var VARIABLE in Sprites)
+        foreach (var vatPham in Sprites)
         {
-            SoLuongTrongKho += VARIABLE.SoLuong;
+            SoLuongTrongKho += vatPham.SoLuong;
         }
         TextKho.text = SoLuongTrongKho + "/" + ManagerController.MaxKhoThucPham;
     }

@@ -27,10 +27,10 @@ public class BoardMoveScript : MonoBehaviour
     {
         // Items is filled from the children in hierarchy order, so at least four children are
         // needed for Update to index 0 to 3.
-        foreach (Transform VARIABLE in transform)
+        foreach (Transform child in transform)
         {
-            Items.Add(VARIABLE.gameObject);
-            VARIABLE.gameObject.SetActive(false);
+            Items.Add(child.gameObject);
+            child.gameObject.SetActive(false);
         }
         gameObject.SetActive(false);
     }

@@ -78,7 +78,7 @@ public class BoardOrderScript : MouseBase
     public void CreateOrder()
     {
         //1 sp
-        var m = 0;
+        var filled = 0;
         for (int i = 0; i < 1; i++)
         {
             var order = OrderItems[i];
@@ -104,7 +104,7 @@ public class BoardOrderScript : MouseBase
                 order.SetOrder();
             }
             order.TrueObject.gameObject.SetActive(Check(order));
-            m++;
+            filled++;
         }
 
         //2SP
@@ -129,7 +129,7 @@ public class BoardOrderScript : MouseBase
                 order.SetOrder();
             }
             order.TrueObject.gameObject.SetActive(Check(order));
-            m++;
+            filled++;
         }
 
         //3 SP
@@ -156,7 +156,7 @@ public class BoardOrderScript : MouseBase
                 order.SetOrder();
             }
             order.TrueObject.gameObject.SetActive(Check(order));
-            m++;
+            filled++;
         }
 
         //Rand
@@ -183,15 +183,15 @@ public class BoardOrderScript : MouseBase
                 order.SetOrder();
             }
             order.TrueObject.gameObject.SetActive(Check(order));
-            m++;
+            filled++;
         }
 
-        // m counts the slots filled above; every later slot is hidden and leaves OrderItems.
-        for (int i = m; i < OrderItems.Count; i++)
+        // filled counts the slots filled above; every later slot is hidden and leaves OrderItems.
+        for (int i = filled; i < OrderItems.Count; i++)
         {
             OrderItems[i].gameObject.SetActive(false);
         }
-        OrderItems.RemoveRange(m, OrderItems.Count - m);
+        OrderItems.RemoveRange(filled, OrderItems.Count - filled);
     }
 
 

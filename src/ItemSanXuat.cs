@@ -57,8 +57,8 @@ public class ItemSanXuat : ItemBoard
                     }
                 }
 
-                // Ingredients are deducted only after GetIndexLoai confirms every one is in stock.
-                if (GetIndexLoai(sanPham))
+                // Ingredients are deducted only once CheckNguyenLieu finds every one in stock.
+                if (CheckNguyenLieu(sanPham))
                 {
                     may.Ani.speed = 1;
                     // A job is added, and its ingredients taken, only while the queue holds fewer
@@ -90,14 +90,14 @@ public class ItemSanXuat : ItemBoard
     /// Returns true when stock covers every ingredient, including an empty list. On the first
     /// shortfall it offers the missing amount for gems and returns false: need 5, have 2, offers 3.
     /// </summary>
-    public bool GetIndexLoai(SanPham sanPham)
+    public bool CheckNguyenLieu(SanPham sanPham)
     {
         foreach (var sp in sanPham.NguyenLieu)
         {
-            var san = ManagerController.Ins.BoardKhoLuongThuc.GetSanPham(sp.Loai);
-            if (sp.SoLuong > san.SoLuong)
+            var info = ManagerController.Ins.BoardKhoLuongThuc.GetSanPham(sp.Loai);
+            if (sp.SoLuong > info.SoLuong)
             {
-                ManagerController.Ins.WarningBoard.SetWarning(san.Img, string.Empty, san.KimCuongGia, san.Loai, sp.SoLuong - san.SoLuong);
+                ManagerController.Ins.WarningBoard.SetWarning(info.Img, string.Empty, info.KimCuongGia, info.Loai, sp.SoLuong - info.SoLuong);
                 return false;
             }
         }

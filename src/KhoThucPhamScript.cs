@@ -83,20 +83,20 @@ public class Chuong : MoveScript {
 		if (MoveInf.TimeInf != null) {
 			for (int i = 0; i < MoveInf.TimeInf.Count; i++) {
 				TimeInfor timeInf = MoveInf.TimeInf [i];
-				AnimalMove go = vatnuoiPrefab.Spawn().GetComponent<AnimalMove> ();
-				Animals.Add (go);
-				go.IsNew = false;
-				go.transform.SetParent (Trans);
-				go.transform.localPosition = Vector2.zero;
-				go.Chuong = this;
+				AnimalMove vatnuoi = vatnuoiPrefab.Spawn().GetComponent<AnimalMove> ();
+				Animals.Add (vatnuoi);
+				vatnuoi.IsNew = false;
+				vatnuoi.transform.SetParent (Trans);
+				vatnuoi.transform.localPosition = Vector2.zero;
+				vatnuoi.Chuong = this;
 				// GetPos has to pick CurIndex before the animal is placed at that slot in ListPos.
-				go.GetPos();
-				go.transform.localPosition = ListPos [go.CurIndex].transform.localPosition;
+				vatnuoi.GetPos();
+				vatnuoi.transform.localPosition = ListPos [vatnuoi.CurIndex].transform.localPosition;
 
 				// The saved timer replaces the prefab's default one before VatNuoiLoad runs, so
 				// the load works from the saved state.
-				go.MoveInf.TimeInf[0] = timeInf;
-				go.VatNuoiLoad();
+				vatnuoi.MoveInf.TimeInf[0] = timeInf;
+				vatnuoi.VatNuoiLoad();
 			}
 	
 		}

@@ -145,12 +145,12 @@ public class ManagerController : MonoBehaviour
         // Edge scrolling stays off for the first 3 seconds after the scene loads.
         Invoke("CanMoveCamera", 3);
         _solanclick = PlayerPrefs.GetInt("Solanclick");
-        string angTrua = PlayerPrefs.GetString("SoLanClickDatetime");
+        string savedDate = PlayerPrefs.GetString("SoLanClickDatetime");
         // The stored date decides the daily reset: a new day clears the ad click count and the
         // gift flag, and the same day keeps both.
-        if (angTrua != string.Empty)
+        if (savedDate != string.Empty)
         {
-            DateTime datetime = Convert.ToDateTime(angTrua);
+            DateTime datetime = Convert.ToDateTime(savedDate);
             print(datetime);
             if (datetime.Date != DateTime.Now.Date)
             {
@@ -236,8 +236,8 @@ public class ManagerController : MonoBehaviour
     {
         // A missing or invalid saved level reads as 0 and is raised to 1, because level lookups
         // index _arrLevel[Level - 1].
-        int tmp = PlayerPrefs.GetInt("Level");
-        if (tmp < 1)
+        int savedLevel = PlayerPrefs.GetInt("Level");
+        if (savedLevel < 1)
         {
 
             Level = 1;
@@ -245,7 +245,7 @@ public class ManagerController : MonoBehaviour
         }
         else
         {
-            Level = tmp;
+            Level = savedLevel;
         }
         DiemLevel.text = Level.ToString();
         // Saves must load before the top bar and the buildings, which read the loaded values.
@@ -313,13 +313,13 @@ public class ManagerController : MonoBehaviour
         }
         // In the Windows editor, mouse input is tested with pointer id -1. Elsewhere id 0 is used,
         // which is the first touch.
-        int zzz = 0;
+        int pointerId = 0;
         if (Application.platform == RuntimePlatform.WindowsEditor)
         {
-            zzz = -1;
+            pointerId = -1;
         }
         // Map and building input is skipped while the pointer is over UI.
-        if (!EventSystem.current.IsPointerOverGameObject(zzz))
+        if (!EventSystem.current.IsPointerOverGameObject(pointerId))
         {
             Vector3 mousePosition = Camera.main.ScreenToWorldPoint(Input.mousePosition);
 
@@ -546,7 +546,7 @@ public class ManagerController : MonoBehaviour
         // The point is shifted by half a tile so cell centres line up with the tile origins set in
         // CreateTiles.
         worldPoint += new Vector2(TileWidthtDiv2, -TileHeightDiv2);
-        Coordinate temp = new Coordinate(0, 0);
+        Coordinate cell = new Coordinate(0, 0);
         float realGridSize = TileHeight / TileWidth;
         Vector2 position = new Vector2(worldPoint.x * TileWidth, -worldPoint.y / realGridSize * TileHeight);
         float tileOffset = TileHeightDiv2;
@@ -563,66 +563,66 @@ public class ManagerController : MonoBehaviour
         // odd.
         if (tileOffset - mx * realGridSize > mz)
         {
-            temp.Row = pz - 1;
+            cell.Row = pz - 1;
             if (pz % 2 > 0)
             {
-                temp.Coll = px;
+                cell.Coll = px;
             }
             else
             {
-                temp.Coll = px - 1;
+                cell.Coll = px - 1;
             }
         }
         else if (-tileOffset + mx * realGridSize > mz)
         {
-            temp.Row = pz - 1;
+            cell.Row = pz - 1;
             if (pz % 2 > 0)
             {
-                temp.Coll = px + 1;
+                cell.Coll = px + 1;
             }
             else
             {
-                temp.Coll = px;
+                cell.Coll = px;
             }
 
         }
         else if (tileOffset + mx * realGridSize < mz)
         {
-            temp.Row = pz + 1;
+            cell.Row = pz + 1;
             if (pz % 2 > 0)
             {
-                temp.Coll = px;
+                cell.Coll = px;
             }
             else
             {
-                temp.Coll = px - 1;
+                cell.Coll = px - 1;
             }
         }
         else if (tileOffset * 3 - mx * realGridSize < mz)
         {
-            temp.Row = pz + 1;
+            cell.Row = pz + 1;
             if (pz % 2 > 0)
             {
-                temp.Coll = px + 1;
+                cell.Coll = px + 1;
             }
             else
             {
-                temp.Coll = px;
+                cell.Coll = px;
             }
         }
 
         else
         {
-            temp.Coll = px;
-            temp.Row = pz;
+            cell.Coll = px;
+            cell.Row = pz;
         }
         // CurrentTile changes only for in-range cells. Out-of-range results are still returned.
-        if (temp.Row >= 0 && temp.Row < NumRow && temp.Coll >= 0 && temp.Coll < NumCol)
+        if (cell.Row >= 0 && cell.Row < NumRow && cell.Coll >= 0 && cell.Coll < NumCol)
         {
-            CurrentTile = Tiles[temp.Row, temp.Coll];
+            CurrentTile = Tiles[cell.Row, cell.Coll];
         }
 
-        return temp;
+        return cell;
     }
 
 
@@ -681,47 +681,47 @@ public class ManagerController : MonoBehaviour
     /// </summary>
     public List<Coordinate> CreateCoordinate(int size)
     {
-        List<Coordinate> tmp = new List<Coordinate>();
+        List<Coordinate> cells = new List<Coordinate>();
         // A square spans (size - 1) * 2 staggered rows. The loops narrow the span by one row at
         // each end per column.
         int count = (size - 1) * 2;
-        int tmp1;
+        int maxInset;
         if (size % 2 != 0)
         {
-            tmp1 = size - 2;
+            maxInset = size - 2;
         }
         else
         {
-            tmp1 = size;
+            maxInset = size;
         }
         int c = 1;
-        for (int i = 1; i <= tmp1; i = i + 2)
+        for (int i = 1; i <= maxInset; i = i + 2)
         {
             for (int j = i; j <= count - i; j++)
             {
-                tmp.Add(new Coordinate(-j, -c));
+                cells.Add(new Coordinate(-j, -c));
             }
             c++;
         }
 
         if (size % 2 != 0)
         {
-            tmp1 = size;
+            maxInset = size;
         }
         else
         {
-            tmp1 = size - 2;
+            maxInset = size - 2;
         }
         c = 0;
-        for (int i = 0; i <= tmp1; i = i + 2)
+        for (int i = 0; i <= maxInset; i = i + 2)
         {
             for (int j = i; j <= count - i; j++)
             {
-                tmp.Add(new Coordinate(-j, c));
+                cells.Add(new Coordinate(-j, c));
             }
             c++;
         }
-        return tmp;
+        return cells;
     }
 
     /// <summary>
@@ -823,36 +823,36 @@ public class ManagerController : MonoBehaviour
         switch (Level)
         {
             case 2:
-                SanPhamKhoInfor ngo = BoardKhoLuongThuc.GetSanPham(LuongThucs.Ngo);
-                ngo.SoLuong += 5;
+                SanPhamKhoInfor sanPham = BoardKhoLuongThuc.GetSanPham(LuongThucs.Ngo);
+                sanPham.SoLuong += 5;
                 break;
             case 10:
-                ngo = BoardKhoLuongThuc.GetSanPham(LuongThucs.Bi);
-                ngo.SoLuong += 3;
+                sanPham = BoardKhoLuongThuc.GetSanPham(LuongThucs.Bi);
+                sanPham.SoLuong += 3;
                 break;
             case 8:
-                ngo = BoardKhoLuongThuc.GetSanPham(LuongThucs.CaRot);
-                ngo.SoLuong += 3;
+                sanPham = BoardKhoLuongThuc.GetSanPham(LuongThucs.CaRot);
+                sanPham.SoLuong += 3;
                 break;
             case 6:
-                ngo = BoardKhoLuongThuc.GetSanPham(LuongThucs.DauTuong);
-                ngo.SoLuong += 3;
+                sanPham = BoardKhoLuongThuc.GetSanPham(LuongThucs.DauTuong);
+                sanPham.SoLuong += 3;
                 break;
             case 9:
-                ngo = BoardKhoLuongThuc.GetSanPham(LuongThucs.KhoaiTay);
-                ngo.SoLuong += 3;
+                sanPham = BoardKhoLuongThuc.GetSanPham(LuongThucs.KhoaiTay);
+                sanPham.SoLuong += 3;
                 break;
             case 3:
-                ngo = BoardKhoLuongThuc.GetSanPham(LuongThucs.LuaGao);
-                ngo.SoLuong += 4;
+                sanPham = BoardKhoLuongThuc.GetSanPham(LuongThucs.LuaGao);
+                sanPham.SoLuong += 4;
                 break;
             case 5:
-                ngo = BoardKhoLuongThuc.GetSanPham(LuongThucs.Mia);
-                ngo.SoLuong += 3;
+                sanPham = BoardKhoLuongThuc.GetSanPham(LuongThucs.Mia);
+                sanPham.SoLuong += 3;
                 break;
             case 11:
-                ngo = BoardKhoLuongThuc.GetSanPham(LuongThucs.OaiHuong);
-                ngo.SoLuong += 3;
+                sanPham = BoardKhoLuongThuc.GetSanPham(LuongThucs.OaiHuong);
+                sanPham.SoLuong += 3;
                 break;
 
         }

@@ -89,7 +89,7 @@ public class MayScript : MoveScript {
     public override void LoadData(MoveInfor moveInfor)
     {
         MoveInf=moveInfor;
-        double secoundPass = SaveGame.Second;
+        double secondsPassed = SaveGame.Second;
         if (MoveInf.HoanThanh==null)
         {
             MoveInf.HoanThanh=new List<LuongThucs>();
@@ -97,15 +97,15 @@ public class MayScript : MoveScript {
         while (MoveInf.TimeInf.Count>0)
         {
             // A job with exactly the elapsed time remaining counts as finished.
-            if (MoveInf.TimeInf[0].Time > secoundPass)
+            if (MoveInf.TimeInf[0].Time > secondsPassed)
             {
-                MoveInf.TimeInf[0].Time -= (int)secoundPass;
+                MoveInf.TimeInf[0].Time -= (int)secondsPassed;
                 break;
             }
             else
             {
                 Ani.speed = 1;
-                secoundPass -= MoveInf.TimeInf[0].Time;
+                secondsPassed -= MoveInf.TimeInf[0].Time;
                 MoveInf.HoanThanh.Add(MoveInf.TimeInf[0].Id);
                 MoveInf.TimeInf.Remove(MoveInf.TimeInf[0]);
             }

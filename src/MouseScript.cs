@@ -15,7 +15,7 @@ public class MouseScript : MouseBase
     public TextMesh Text;
 
     private Vector3 _oldPos, _newPos;
-    float f;
+    float _zoomDelta;
     // Use this for initialization
     public void Start()
     {
@@ -25,7 +25,7 @@ public class MouseScript : MouseBase
     // Update is called once per frame
     public void Update()
     {
-        f = Input.GetAxis("Mouse ScrollWheel");
+        _zoomDelta = Input.GetAxis("Mouse ScrollWheel");
 
         if (Input.touchCount == 2)
         {
@@ -42,22 +42,22 @@ public class MouseScript : MouseBase
 
             // Pinch maps to the same signed value as the wheel: fingers moving apart gives a
             // negative value, which shrinks the orthographic size and zooms in.
-            f = deltaMagnitudeDiff * Time.deltaTime;
+            _zoomDelta = deltaMagnitudeDiff * Time.deltaTime;
         }
 
         // Small values are ignored so wheel noise and tiny pinches do not nudge the camera.
-        if (Mathf.Abs(f) > 0.01f)
+        if (Mathf.Abs(_zoomDelta) > 0.01f)
         {
             // The world point under the cursor is sampled before and after resizing, and the
             // camera is shifted by the difference so that point stays under the cursor while
             // zooming.
             var worldPos = Camera.main.ScreenToWorldPoint(Input.mousePosition);
 
-            Camera.main.orthographicSize += ZoomSpeed * f;
+            Camera.main.orthographicSize += ZoomSpeed * _zoomDelta;
             Camera.main.orthographicSize = Mathf.Clamp(
                 Camera.main.orthographicSize, OrthographicSizeMin, OrthographicSizeMax);
-            var zoomtPos = worldPos - Camera.main.ScreenToWorldPoint(Input.mousePosition);
-            Camera.main.transform.position += zoomtPos;
+            var zoomOffset = worldPos - Camera.main.ScreenToWorldPoint(Input.mousePosition);
+            Camera.main.transform.position += zoomOffset;
         }
 
         var cameraPos = Camera.main.transform.position;

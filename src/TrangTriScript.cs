@@ -13,10 +13,10 @@ public class TrangTriScript : MoveScript {
 		base.Start ();
 		// Flips the first child by negating its Y scale; this expects at least one child to exist.
 		if (IsRotate) {
-			Transform chuot = transform.GetChild(0);
-			Vector3 scale = chuot.transform.localScale;
+			Transform child = transform.GetChild(0);
+			Vector3 scale = child.localScale;
 			scale.y = - scale.y;
-			chuot.transform.localScale = scale;
+			child.localScale = scale;
 		}
 	}
 

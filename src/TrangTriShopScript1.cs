@@ -14,9 +14,9 @@ public class TrangTriShopScript1 : MonoBehaviour
     void Start()
     {
         Trans = transform;
-        string f = Resources.Load<TextAsset>("Shop/" + Path).text;
-        JSONNode n = JSON.Parse(f);
-        JSONArray arr = n.AsArray;
+        string json = Resources.Load<TextAsset>("Shop/" + Path).text;
+        JSONNode root = JSON.Parse(json);
+        JSONArray arr = root.AsArray;
         for (int i = 0; i < arr.Count; i++)
         {
             Items.Add(Trans.GetChild(i).GetComponent<ShopItemScript>());
