@@ -62,7 +62,7 @@ public class BoardControl : MonoBehaviour {
 	{
 		if (MayChoose != null)
 		{
-			UpdateSanXuatBoard(MayChoose.GetComponent<MayScript>());
+			UpdateSanXuatBoard(MayChoose);
 		}
 	}
 	public void SetPos(Vector3 pos, GameObject ob)
@@ -164,7 +164,7 @@ public class BoardControl : MonoBehaviour {
 		// Assigned after Reset, which would otherwise null it.
 		ChuongChoose = ob;
 		var sanpham = ManagerController.Ins.BoardKhoLuongThuc.GetSanPham(ChuongChoose.Loai);
-		ThucAn.Img.sprite = ThucAnSprites[(int)ChuongChoose.IndexThucAn];
+		ThucAn.Img.sprite = ThucAnSprites[ChuongChoose.IndexThucAn];
 		ThucAn.SLuong.Text.text = sanpham.SoLuong.ToString();
 		ThucAn.Loai = ChuongChoose.Loai;
 		ObjectFollow = ob.transform;
@@ -181,7 +181,7 @@ public class BoardControl : MonoBehaviour {
 		ChuongChoose = ob;
 		AnimalChoose = ani;
 		var sanpham = ManagerController.Ins.BoardKhoLuongThuc.GetSanPham(ChuongChoose.Loai);
-		ThucAn.Img.sprite = ThucAnSprites[(int)ChuongChoose.IndexThucAn];
+		ThucAn.Img.sprite = ThucAnSprites[ChuongChoose.IndexThucAn];
 		ThucAn.SLuong.Text.text = sanpham.SoLuong.ToString();
 		ThucAn.Loai = ChuongChoose.Loai;
 		ObjectFollow = ob.transform;
@@ -318,11 +318,11 @@ public class BoardControl : MonoBehaviour {
 	//---------------------------May mọc --------------------
 	public void SXNhanh()
 	{
-		MayChoose.GetComponent<MayScript>().SXNhanh();
+		MayChoose.SXNhanh();
 	}
 	public void MoRongHangDoi()
 	{
-		MayChoose.GetComponent<MayScript>().MoRongHangDoi();
+		MayChoose.MoRongHangDoi();
 	}
 	/// <summary>
 	/// Only the first non-null selection, in this order, is destroyed. SellClick uses the same

@@ -81,8 +81,7 @@ public class BoardKhoLuongThuc : MonoBehaviour
     }
     public SanPhamKhoInfor GetSanPham(LuongThucs loai)
     {
-        var kt = Sprites.FirstOrDefault(i => i.Loai == loai);
-        return kt;
+        return Sprites.FirstOrDefault(i => i.Loai == loai);
     }
 
     public void SubSanPham(LuongThucs loai)

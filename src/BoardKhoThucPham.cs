@@ -70,7 +70,6 @@ public class BoardKhoThucPham : MonoBehaviour
 
     public VatPhamKhoInfor GetVatPham(VatDungs loai)
     {
-        var kt = Sprites.FirstOrDefault(i => i.Loai == loai);
-        return kt;
+        return Sprites.FirstOrDefault(i => i.Loai == loai);
     }
 }

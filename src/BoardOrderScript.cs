@@ -41,8 +41,6 @@ public class BoardOrderScript : MouseBase
         }
     }
 
-    private int count1;
-    private int count2;
     public void Start()
     {
         CreateOrder();
@@ -226,9 +224,9 @@ public class BoardOrderScript : MouseBase
         OrderBoard.SetActive(true);
 
         MenuScript.Ins.Kho.gameObject.SetActive(true);
-        DG.Tweening.ShortcutExtensions.DOScale(MenuScript.Ins.Kho.transform, new Vector3(1, 1), 0.3f).SetEase(DG.Tweening.Ease.InOutSine);
-        UnityEngine.Animator a = MenuScript.Ins.Kho.GetComponent<UnityEngine.Animator>();
-        a.Play("KhoShow");
+        MenuScript.Ins.Kho.transform.DOScale(new Vector3(1, 1), 0.3f).SetEase(Ease.InOutSine);
+        Animator anim = MenuScript.Ins.Kho.GetComponent<Animator>();
+        anim.Play("KhoShow");
     }
 
     void UpdateOrder()

@@ -20,7 +20,7 @@ public class HomKhoBau : BaseMouse {
         {
             // Saved and read with the invariant culture so the string parses the same way on any
             // device locale.
-            TimeSpan ts = DateTime.Now - System.Convert.ToDateTime(kb, CultureInfo.InvariantCulture);
+            TimeSpan ts = DateTime.Now - Convert.ToDateTime(kb, CultureInfo.InvariantCulture);
             if (ts.TotalSeconds > 8)
             {
                 gameObject.SetActive(true);

@@ -35,7 +35,6 @@ public class InforSanXuatFollow : MonoBehaviour {
 			return;
 		}
 		var nguyenLieu = sanXuat.NguyenLieu;
-		int count = 0;
 		// One sprite per ingredient, with amounts one per line in View; Items needs at least as
 		// many entries as ingredients.
 		for (int i = 0; i < nguyenLieu.Count; i++)
@@ -43,9 +42,8 @@ public class InforSanXuatFollow : MonoBehaviour {
 			Items[i].gameObject.SetActive(true);
 			Items[i].sprite = ManagerController.Ins.BoardKhoLuongThuc.GetSanPham(nguyenLieu[i].Loai).Img;
 			View.text += nguyenLieu[i].SoLuong + "\n";
-			count++;
 		}
-		for (int i = count; i < Items.Count; i++)
+		for (int i = nguyenLieu.Count; i < Items.Count; i++)
 		{
 			Items[i].gameObject.SetActive(false);
 		}

@@ -46,7 +46,7 @@ public class ItemSanXuat : ItemBoard
         {
             if (col.gameObject == BoardControl.Ins.MayChoose.gameObject)
             {
-                var may = BoardControl.Ins.MayChoose.GetComponent<MayScript>();
+                var may = BoardControl.Ins.MayChoose;
                 var sanPham = new SanPham();
                 foreach (var sp in may.SanPham)
                 {

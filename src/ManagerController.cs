@@ -241,7 +241,7 @@ public class ManagerController : MonoBehaviour
         {
 
             Level = 1;
-            PlayerPrefs.SetInt("Level", 1);
+            PlayerPrefs.SetInt("Level", Level);
         }
         else
         {
@@ -661,17 +661,16 @@ public class ManagerController : MonoBehaviour
     /// </summary>
     void CreateListCoordinate()
     {
-        List<List<Coordinate>> temp = new List<List<Coordinate>>();
-        temp.Add(CreateCoordinate(1));
-        temp.Add(CreateCoordinate(2));
-        temp.Add(CreateCoordinate(3));
-        temp.Add(CreateCoordinate(4));
-        temp.Add(CreateCoordinate(5));
-        temp.Add(CreateCoordinate(6));
-        temp.Add(CreateCoordinate(7));
-        temp.Add(CreateCoordinate(8));
-        temp.Add(CreateCoordinate(40));
-        Cordinate = temp;
+        Cordinate = new List<List<Coordinate>>();
+        Cordinate.Add(CreateCoordinate(1));
+        Cordinate.Add(CreateCoordinate(2));
+        Cordinate.Add(CreateCoordinate(3));
+        Cordinate.Add(CreateCoordinate(4));
+        Cordinate.Add(CreateCoordinate(5));
+        Cordinate.Add(CreateCoordinate(6));
+        Cordinate.Add(CreateCoordinate(7));
+        Cordinate.Add(CreateCoordinate(8));
+        Cordinate.Add(CreateCoordinate(40));
     }
 
     /// <summary>

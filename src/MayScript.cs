@@ -56,7 +56,7 @@ public class MayScript : MoveScript {
             {
                 // Each finished item is offset by its index: the 3rd (index 2) sits at (0.67,
                 // 0.33), so items stack diagonally.
-                SanPhamHoanThanh spht = ManagerController.Ins.SanPhamHoanThanh.Spawn(transform, Vector3.zero + new Vector3(MoveInf.HoanThanh.Count / 3.0f, MoveInf.HoanThanh.Count / 6.0f, -0.001f)).GetComponent<SanPhamHoanThanh>();
+                SanPhamHoanThanh spht = ManagerController.Ins.SanPhamHoanThanh.Spawn(transform, new Vector3(MoveInf.HoanThanh.Count / 3.0f, MoveInf.HoanThanh.Count / 6.0f, -0.001f)).GetComponent<SanPhamHoanThanh>();
                 spht.Img.sprite = ManagerController.Ins.BoardKhoLuongThuc.GetSanPham(MoveInf.TimeInf[0].Id).Img;
                 spht.Loai = MoveInf.TimeInf[0].Id;
                 MoveInf.HoanThanh.Add(MoveInf.TimeInf[0].Id);
@@ -113,7 +113,7 @@ public class MayScript : MoveScript {
         // Spawns icons for every finished item, including those finished before the save.
         for (int i = 0; i < MoveInf.HoanThanh.Count; i++)
         {
-            SanPhamHoanThanh spht = ManagerController.Ins.SanPhamHoanThanh.Spawn(transform, Vector3.zero + new Vector3(i / 3.0f, i / 6.0f, -0.001f)).GetComponent<SanPhamHoanThanh>();
+            SanPhamHoanThanh spht = ManagerController.Ins.SanPhamHoanThanh.Spawn(transform, new Vector3(i / 3.0f, i / 6.0f, -0.001f)).GetComponent<SanPhamHoanThanh>();
             spht.Img.sprite = ManagerController.Ins.BoardKhoLuongThuc.GetSanPham(MoveInf.HoanThanh[i]).Img;
             spht.Loai = MoveInf.HoanThanh[i];
             spht.May = this;

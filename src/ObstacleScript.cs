@@ -122,7 +122,7 @@ public class ObstacleScript : MouseBase
         var ani = GetComponent<Animator>();
         if (ani != null)
         {
-            GetComponent<Animator>().Play("Remove");
+            ani.Play("Remove");
         }
         else
         {

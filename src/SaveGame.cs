@@ -22,7 +22,7 @@ public static class SaveGame
         FileStream file = File.Create (Application.persistentDataPath + "/" + fileName + ".game");
         formatter.Serialize (file, dataSave);
         file.Close ();
-        Debug.Log ("Save completed: " + (dataSave.Count) + " item");
+        Debug.Log ("Save completed: " + dataSave.Count + " item");
     }
 
     /// <summary>
@@ -41,7 +41,7 @@ public static class SaveGame
                 file.Close ();
             }
         }
-        Debug.Log ("Load completed: " + (dataLoad.Count) + " item");
+        Debug.Log ("Load completed: " + dataLoad.Count + " item");
         return dataLoad;
     }
     /// <summary>
@@ -79,7 +79,7 @@ public static class SaveGame
         SaveBoardLuongThuc ();
         SaveBoardVatDung ();
         Debug.Log(DateTime.Now.ToString(System.Globalization.CultureInfo.InvariantCulture));
-        PlayerPrefs.SetString ("TimeSave",System.DateTime.Now.ToString(System.Globalization.CultureInfo.InvariantCulture));
+        PlayerPrefs.SetString ("TimeSave",DateTime.Now.ToString(System.Globalization.CultureInfo.InvariantCulture));
     }
 
     /// <summary>
@@ -88,13 +88,11 @@ public static class SaveGame
     public static void LoadAll ()
     {
         LoadTopBarSaved ();
-        DateTime d;
-        String s = PlayerPrefs.GetString ("TimeSave");
+        string s = PlayerPrefs.GetString ("TimeSave");
         if (s == string.Empty) {
-            d = DateTime.Now;
             Second = 0;
         } else {
-            d = Convert.ToDateTime (PlayerPrefs.GetString ("TimeSave"), System.Globalization.CultureInfo.InvariantCulture);
+            DateTime d = Convert.ToDateTime (s, System.Globalization.CultureInfo.InvariantCulture);
             Second = (DateTime.Now - d).TotalSeconds;
         }
             
@@ -180,8 +178,7 @@ public static class SaveGame
 
     public static void LoadTopBarSaved ()
     {
-        int m = PlayerPrefs.GetInt ("First");
-        if (m == 1) {
+        if (PlayerPrefs.GetInt ("First") == 1) {
             ManagerController.Ins.DiemKimCuong = PlayerPrefs.GetInt ("DiemKimCuong");
             ManagerController.Ins.DiemKinhNghiem = PlayerPrefs.GetInt ("DiemKinhNghiem");
             ManagerController.Ins.DiemVang = PlayerPrefs.GetInt ("DiemVang");

@@ -15,7 +15,7 @@ public class SellButton : BaseMouse
     /// <summary>
     /// Delegates to BoardControl.SellClick; base MouseUp is not called.
     /// </summary>
-    public override void MouseUp(UnityEngine.Vector3 mousePos)
+    public override void MouseUp(Vector3 mousePos)
     {
         BoardControl.Ins.SellClick();
     }

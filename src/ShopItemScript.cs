@@ -8,7 +8,6 @@ public class ShopItemScript : MonoBehaviour {
     public Text ItemPrice;
     public Image ItemImg;
     public Text ItemName;
-    static TweenCallback ap;
 
         public void OnClick()
     {

@@ -7,7 +7,7 @@ public class ShopTypeScript : MonoBehaviour
     public Sprite ImgOff;
     static ShopTypeScript _current;
     public GameObject Shop;
-    public UnityEngine.UI.Image Img;
+    public Image Img;
 
     public void ShopTypeClick()
     {

@@ -44,7 +44,7 @@ public class SoildScript : MoveScript {
                 
                 // The crop is spawned before the level check because Level is read from the
                 // spawned instance; if the check fails, the crop is recycled.
-                CayTrong = BoardControl.Ins.CayTrongPrefabs[index].Spawn().GetComponent<CayTrongScript>(); ;
+                CayTrong = BoardControl.Ins.CayTrongPrefabs[index].Spawn().GetComponent<CayTrongScript>();
                 // The timer starts full, so a freshly planted crop counts down from MaxTime.
                 CayTrong.MoveInf.TimeInf[0].Time = CayTrong.MoveInf.TimeInf[0].MaxTime;
                 CayTrong.GetComponentInChildren<SpriteRenderer>().sprite = CayTrong.Sprites[0];
@@ -71,7 +71,7 @@ public class SoildScript : MoveScript {
                 else
                 {
                     ManagerController.Ins.UIThongBao.ThongBao("Wait until level " + CayTrong.Level);
-                    ObjectPoolExtensions.Recycle<CayTrongScript>(CayTrong);
+                    CayTrong.Recycle();
 					CayTrong = null;
                     return false;
                 }
@@ -81,7 +81,7 @@ public class SoildScript : MoveScript {
                 // With no seeds in storage, the prefab is spawned only so its Level can be
                 // checked; if the level is high enough, an offer to buy one with diamonds is shown
                 // instead of planting.
-                CayTrong = BoardControl.Ins.CayTrongPrefabs[index].Spawn().GetComponent<CayTrongScript>(); ;
+                CayTrong = BoardControl.Ins.CayTrongPrefabs[index].Spawn().GetComponent<CayTrongScript>();
 
                 if (CayTrong.Level <= ManagerController.Level)
                 {
