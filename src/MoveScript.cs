@@ -33,8 +33,6 @@ public class MoveScript : MouseBase
         _newPos = Trans.position;
         _sprites = new List<SpriteRenderer>();
         GetSprite(transform);
-        // A live object starts not removed; disabling it flags it as removed.
-        MoveInf.IsRemoved = false;
 
     }
 
@@ -96,6 +94,12 @@ public class MoveScript : MouseBase
         }
 
         print(IsNew + ":" + IsMove);
+    }
+
+    // A live object is not removed, also when the pool hands it out again; disabling it flags it as removed.
+    private void OnEnable()
+    {
+        MoveInf.IsRemoved = false;
     }
 
     private void OnDisable()

@@ -35,7 +35,8 @@ public class ProgressTests
         var play = Play.Started().Run("tap Soild1", "wait 0.3", "drag Seed1 Soild1", "wait 0.1",
             "click ButtonShop", "click BuyChuongBo", "wait 0.1", "drag ChuongBo 12 -10", "wait 0.5",
             "click TabVatNuoi", "click BuyBo", "wait 0.1", "drag Bo ChuongBo", "wait 0.5",
-            "click TabMay", "click BuyMayTronThucAn", "wait 0.1", "drag MayTronThucAn 18 -10", "wait 0.5",
+            "click TabMay", "click BuyMayTronThucAn", "wait 0.1", "drag MayTronThucAn 14 -12", "wait 0.5",
+            "click ButtonShop", "click TabMay", "click BuyMayTronThucAn", "wait 0.1", "drag MayTronThucAn 18 -10", "wait 0.5",
             "tap MayTronThucAn", "wait 0.3", "drag Product1 MayTronThucAn", "wait 0.1", "drag Product1 MayTronThucAn", "wait 0.1",
             "tap Bo", "wait 0.3", "drag Feed Bo", "wait 0.5");
         M.BoardKhoThuPham.GetVatPham(VatDungs.Min).SoLuong = 1;
